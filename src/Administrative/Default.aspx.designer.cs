@@ -1,0 +1,6 @@
+namespace WebReports.Administrative {
+    
+    
+    public partial class Default {
+    }
+}

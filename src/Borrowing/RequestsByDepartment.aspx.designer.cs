@@ -1,0 +1,10 @@
+namespace WebReports.Borrowing
+{
+    public partial class RequestsByDepartment
+    {
+        protected global::System.Web.UI.ScriptManager ScriptManager1;
+        protected global::WebReports.CustomControls.ParametersControl parametersControl;
+        protected global::WebReports.CustomControls.ExportManagerControl ExportManagerControl1;
+        protected global::DevExpress.Web.ASPxGridView.ASPxGridView ASPxGridView1;
+    }
+}

@@ -1,0 +1,53 @@
+using System;
+using System.Data;
+using RalbeTec.ILLiad.Reporting.Lending;
+
+namespace WebReports.Lending
+{
+  public partial class RequestsFilledAndUnfilled : System.Web.UI.Page
+  {
+    /// <summary>
+    /// The unique session ID reference for this objects data on the session state object.
+    /// </summary>
+    private string UniqueSessionID
+    {
+      // The key is kept in ViewState so each page instance (and each browser tab) gets its own
+      // session slot, and stays stable across postbacks.
+      get
+      {
+        if (ViewState["UniqueSessionID"] == null)
+          ViewState["UniqueSessionID"] = Utilities.GenerateUniqueSessionID();
+
+        return (string)ViewState["UniqueSessionID"];
+      }
+    }
+
+    /// <summary>
+    /// Summary table used to represent the source descriptions and aggregated date below in "ResultsTableDS".
+    /// </summary>
+    private System.Data.DataTable ResultsTableDS
+    {
+      // Returns null until a report has been generated or after the session expires; callers treat
+      // null as "regenerate".
+      get { return (System.Data.DataTable)Session[UniqueSessionID]; }
+      set { Session[UniqueSessionID] = value; }
+    }
+
+    protected override void OnInit(EventArgs e)
+    {
+      // Add the charts and grids for this report to the ChartOptionsControl.
+      this.ChartOptionsControl1.AddChart(this.WebChartControlFilled);
+      // Both charts are registered in OnInit so the controls know them before any postback events
+      // run.
+      this.ChartOptionsControl1.AddChart(this.WebChartControlCancelled);
+
+
+      // Add the charts and grids for this report to the ExportManagerControl.
+      this.ExportManagerControl1.AddChart("Requests Filled Chart", this.WebChartControlFilled);
+      this.ExportManagerControl1.AddChart("Requests Unfilled Chart", this.WebChartControlCancelled);
+      // The grid is exported under this caption; names passed here are what the user sees in the
+      // export list.
+      this.ExportManagerControl1.AddGridView("Results Table", this.ASPxGridView1);
+    } 
+  }
+} 

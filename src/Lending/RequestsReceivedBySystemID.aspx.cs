@@ -1,0 +1,133 @@
+using System;
+using System.Data;
+using RalbeTec.ILLiad.Reporting.Lending;
+using DevExpress.XtraCharts;
+
+namespace WebReports.Lending
+{
+  public partial class RequestsReceivedBySystemID : System.Web.UI.Page
+  {
+    /// <summary>
+    /// The unique session ID reference for this objects data on the session state object.
+    /// </summary>
+    private string UniqueSessionID
+    {
+      // Stored in ViewState so each page instance keeps its own session slot across postbacks.
+      get
+      {
+        if (ViewState["UniqueSessionID"] == null)
+          ViewState["UniqueSessionID"] = Utilities.GenerateUniqueSessionID();
+
+        return (string)ViewState["UniqueSessionID"];
+      }
+    }
+
+    /// <summary>
+    /// Summary table used to represent the source descriptions and aggregated date below in "ResultsTableDS".
+    /// </summary>
+    private System.Data.DataTable ResultsTableDS
+    {
+      // Null until generated or after session expiry, which triggers regeneration in Page_Load.
+      get { return (System.Data.DataTable)Session[UniqueSessionID]; }
+      set { Session[UniqueSessionID] = value; }
+    }
+
+    protected override void OnInit(EventArgs e)
+    {
+      // Add the charts and grids for this report to the ChartOptionsControl.
+      this.ChartOptionsControl1.AddChart(this.WebChartControl1);
+
+      // Add the charts and grids for this report to the ExportManagerControl.
+      this.ExportManagerControl1.AddGridView("Results Table", this.ASPxGridView1);
+      this.ExportManagerControl1.AddChart("Chart", this.WebChartControl1);
+    }
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+      // The report is only built on postback, once the parameters have been submitted.
+      if (Page.IsPostBack)
+      {
+        // If a report has not been created then ...
+        if (ViewState["reportCreated"] == null || ResultsTableDS == null)
+        {
+          // Make the charting options visible
+          ChartOptionsControl1.Visible = true;
+
+          RequestsReceivedBySystemIDRequest req = new RequestsReceivedBySystemIDRequest();
+          req.BeginDate = parametersControl.BeginDate;
+          req.EndDate = parametersControl.EndDate;
+          req.Groups = parametersControl.Groups;
+          req.Sites = parametersControl.Sites;
+
+          // Regenerated when the flag is absent or the session table has been lost.
+          RequestsReceivedBySystemIDReport resp = LendingReports.GenerateRequestsReceivedBySystemIDReport(req);
+          
+          // Set the chart Series types
+          resp.ArticleSeries.ChangeView(ViewType.StackedBar);
+          resp.LoanSeries.ChangeView(ViewType.StackedBar);
+         
+
+          // Sets the chart value and argument scale types
+          resp.ArticleSeries.ValueScaleType = ScaleType.Numerical;
+          // Qualitative arguments treat each system ID as a category label rather than a number or
+          // date.
+          resp.ArticleSeries.ArgumentScaleType = ScaleType.Qualitative;
+          resp.LoanSeries.ValueScaleType = ScaleType.Numerical;
+          resp.LoanSeries.ArgumentScaleType = ScaleType.Qualitative;
+          resp.ArticleSeries.Label.Visible = true;
+          resp.LoanSeries.Label.Visible = true;
+
+
+          // assign all series to the chart
+          this.WebChartControl1.Series.Clear();
+          this.WebChartControl1.Series.Add(resp.ArticleSeries);
+          // Clearing first keeps series from accumulating if the report is rebuilt.
+          this.WebChartControl1.Series.Add(resp.LoanSeries);
+         
+
+          // Kept in session so later postbacks rebind the grid without rerunning the query.
+          ResultsTableDS = resp.ResultsTable;
+
+          // add totals
+          this.ASPxGridView1.Settings.ShowFooter = true;
+          foreach (DevExpress.Web.ASPxGridView.GridViewDataTextColumn col in this.ASPxGridView1.Columns)
+          {
+            // All columns except System ID are summed; the System ID footer shows the caption
+            // "Total".
+            if (col.FieldName != "System ID")
+            {
+              // this is done differently than regular totals, because the column has no cag.
+              DevExpress.Web.ASPxGridView.ASPxSummaryItem dx = new DevExpress.Web.ASPxGridView.ASPxSummaryItem();
+              dx.FieldName = col.FieldName;
+              dx.SummaryType = DevExpress.Data.SummaryItemType.Sum;
+              dx.DisplayFormat = "n0";
+              ASPxGridView1.TotalSummary.Add(dx);
+            }
+            else
+            {
+              // this is done differently than regular totals, because the column has no cag.
+              DevExpress.Web.ASPxGridView.ASPxSummaryItem dx = new DevExpress.Web.ASPxGridView.ASPxSummaryItem();
+              dx.FieldName = col.FieldName;
+              dx.SummaryType = DevExpress.Data.SummaryItemType.Sum;
+              dx.DisplayFormat = "Total";
+              ASPxGridView1.TotalSummary.Add(dx);
+            }
+          }
+
+          WebChartControl1.Visible = true;
+          ASPxGridView1.Visible = true;
+
+          // Marked created only after the table is stored, so a failure leaves the report able to
+          // regenerate.
+          ViewState["reportCreated"] = true;
+        }
+        // The grid needs its data source on every postback to page, sort or export.
+        if (ResultsTableDS != null)
+        {
+          this.ASPxGridView1.DataSource = ResultsTableDS;
+          this.ASPxGridView1.DataBind();
+        }
+      }
+    }
+  }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Web;
+using System.Web.UI;
+
+namespace WebReports
+{
+    public class Utilities
+    {
+
+        /// <summary>
+        /// Depth-first search that returns the first control whose ID matches, checking the root
+        /// before its children; null when nothing matches.
+        /// </summary>
+        public static Control FindControlRecursive(Control root, string id)
+        {
+            if (root.ID == id)
+            {
+                return root;
+            }
+
+            foreach (Control ctl in root.Controls)
+            {
+                Control foundCtl = FindControlRecursive(ctl, id);
+                if (foundCtl != null)
+                {
+                    return foundCtl;
+                }
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Generates a unique file name that gets used
+        /// as the key when storing session data, as well
+        /// as the unique identifier when exporting the
+        /// grid to excel.
+        /// </summary>
+        /// <returns></returns>
+        static Random randomGenerator = new Random();
+        /// <summary>
+        /// Tick count plus a random int, so two calls within one tick still tend to differ;
+        /// uniqueness is likely, not guaranteed.
+        /// </summary>
+        public static string GenerateUniqueSessionID()
+        {
+            return (DateTime.Now.Ticks + randomGenerator.Next()).ToString();
+        }
+
+    }
+}
