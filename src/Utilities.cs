@@ -49,3 +49,8 @@ namespace WebReports
 
     }
 }
+
+namespace WebReports.WebCommon
+{
+    // Imported by the Document Delivery pages; nothing in it is used yet.
+}

@@ -49,6 +49,40 @@ namespace WebReports.CustomControls
             this.pointCount = pointCount;
         }
     }
+
+    /// <summary>
+    /// The marker choices offered for line charts: one item per name in MarkerKindStrings.
+    /// </summary>
+    public class MarkerKindItemCollection : List<MarkerKindItem>
+    {
+        public static MarkerKindItemCollection CreateCollection()
+        {
+            MarkerKindItemCollection items = new MarkerKindItemCollection();
+            items.Add(new MarkerKindItem(MarkerKindStrings.square, MarkerKind.Square));
+            items.Add(new MarkerKindItem(MarkerKindStrings.diamond, MarkerKind.Diamond));
+            items.Add(new MarkerKindItem(MarkerKindStrings.triangle, MarkerKind.Triangle));
+            items.Add(new MarkerKindItem(MarkerKindStrings.invertedTriangle, MarkerKind.InvertedTriangle));
+            items.Add(new MarkerKindItem(MarkerKindStrings.circle, MarkerKind.Circle));
+            items.Add(new MarkerKindItem(MarkerKindStrings.plus, MarkerKind.Plus));
+            items.Add(new MarkerKindItem(MarkerKindStrings.cross, MarkerKind.Cross));
+            items.Add(new StarMarkerKindItem(MarkerKindStrings.star3, 3));
+            items.Add(new StarMarkerKindItem(MarkerKindStrings.star4, 4));
+            items.Add(new StarMarkerKindItem(MarkerKindStrings.star5, 5));
+            items.Add(new StarMarkerKindItem(MarkerKindStrings.star6, 6));
+            items.Add(new StarMarkerKindItem(MarkerKindStrings.star10, 10));
+            items.Add(new MarkerKindItem(MarkerKindStrings.pentagon, MarkerKind.Pentagon));
+            items.Add(new MarkerKindItem(MarkerKindStrings.hexagon, MarkerKind.Hexagon));
+            return items;
+        }
+
+        /// <summary>
+        /// The item whose text is the name; null when there is none (as for "None").
+        /// </summary>
+        public MarkerKindItem Find(string name)
+        {
+            return Find(item => item.Text == name);
+        }
+    }
     #endregion
     public partial class ExportManagerControl : System.Web.UI.UserControl
     {
