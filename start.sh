@@ -38,7 +38,7 @@ fi
 dotnet "$sql_dll" "$sql_port" "$run/reports.db" "$root/db/schema.sql" $data >"$run/sql.log" 2>&1 &
 echo $! >"$run/sql.pid"
 for _ in $(seq 100); do
-  grep -q listening "$run/sql.log" && break
+  grep -qs listening "$run/sql.log" && break
   sleep 0.2
 done
 grep -q listening "$run/sql.log" || { cat "$run/sql.log" >&2; exit 1; }

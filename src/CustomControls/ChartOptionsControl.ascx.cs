@@ -514,6 +514,22 @@ namespace WebReports.CustomControls
         }
 
         /// <summary>
+        /// Puts every series' bar labels on top of the bars or in their centre, as the checked
+        /// radio button says.
+        /// </summary>
+        private void BarLabelPositionChanged()
+        {
+            BarSeriesLabelPosition position = this.BarSeriesLabelPositionTop.Checked ? BarSeriesLabelPosition.Top : BarSeriesLabelPosition.Center;
+            foreach (WebChartControl chart in chartsList)
+            {
+                foreach (Series series in chart.Series)
+                {
+                    ((BarSeriesLabel)series.Label).Position = position;
+                }
+            }
+        }
+
+        /// <summary>
         /// This affects the diagram, not the series. The cast needs the chart to be showing a 3D
         /// view already, so this handler only makes sense while the 3D panel is visible.
         /// </summary>
