@@ -65,6 +65,10 @@ namespace WebReports.DocumentDelivery
                     // shown.
                     ASPxGridView1.Settings.ShowFooter = true;
 
+                    // The status columns follow the data, so binding first makes them for the loop.
+                    ASPxGridView1.DataSource = ResultsTableDS;
+                    ASPxGridView1.DataBind();
+
                     // The cast assumes every column in the grid is a text data column; any other
                     // column type throws here.
                     foreach (GridViewDataTextColumn col in ASPxGridView1.Columns)
