@@ -58,6 +58,9 @@ namespace WebReports.Administrative
                     this.ResultsTableDS = output.ResultsTable;
 
                     ASPxGridView1.Settings.ShowFooter = true;
+                    // The staff columns follow the data, so binding first makes them for the loop.
+                    ASPxGridView1.DataSource = ResultsTableDS;
+                    ASPxGridView1.DataBind();
                     // Every column except Status gets a whole-number footer sum, so all other
                     // columns are expected to hold numbers.
                     foreach (GridViewDataTextColumn column in ASPxGridView1.Columns)

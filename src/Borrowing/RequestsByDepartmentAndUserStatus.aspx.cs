@@ -65,6 +65,10 @@ namespace WebReports.Borrowing
                     ResultsTableDS = report.ResultsTable;
                     ASPxGridView1.Settings.ShowFooter = true;
 
+                    // The status columns follow the data, so binding first makes them for the loop.
+                    ASPxGridView1.DataSource = ResultsTableDS;
+                    ASPxGridView1.DataBind();
+
                     // Adds one Sum footer item per column; Department uses "Total" as its display
                     // format so the footer shows a label instead of a number.
                     foreach (GridViewDataTextColumn column in ASPxGridView1.Columns)
