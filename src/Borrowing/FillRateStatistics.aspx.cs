@@ -65,6 +65,42 @@ namespace WebReports.Borrowing
             ExportManagerControl1.AddGridView("Fill Rate Summary", ASPxGridViewResults);
         }
         #endregion
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Page.IsPostBack)
+            {
+                if (ViewState["reportCreated"] == null || ResultsTableDS == null)
+                {
+                    ChartOptionsControl1.Visible = true;
+                    FillRateStatisticsRequest request = new FillRateStatisticsRequest();
+                    request.BeginDate = parametersControl.BeginDate;
+                    request.EndDate = parametersControl.EndDate;
+                    request.Sites = parametersControl.Sites;
+                    request.Groups = parametersControl.Groups;
+                    report = BorrowingReports.GenerateFillRateStatisticsReport(request);
+
+                    // One pie per chart: filled against not filled.
+                    WebChartControlArticles.Series.Clear();
+                    WebChartControlArticles.Series.Add(report.ArticleSeries);
+                    WebChartControlLoans.Series.Clear();
+                    WebChartControlLoans.Series.Add(report.LoanSeries);
+
+                    // The table carries its own Total row, so the grid needs no footer.
+                    ResultsTableDS = report.ResultsTable;
+                    WebChartControlArticles.Visible = true;
+                    WebChartControlLoans.Visible = true;
+                    ASPxGridViewResults.Visible = true;
+                    ViewState["reportCreated"] = true;
+                }
+
+                if (ResultsTableDS != null)
+                {
+                    ASPxGridViewResults.DataSource = ResultsTableDS;
+                    ASPxGridViewResults.DataBind();
+                }
+            }
+        }
         
 
         #region Initialize Control

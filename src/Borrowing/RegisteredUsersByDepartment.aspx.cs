@@ -26,6 +26,21 @@ namespace WebReports.Borrowing
         {
             if (DevExpress.XtraCharts.Web.WebChartControl.ProcessImageRequest(this))
                 return;
+            ExportManagerControl1.AddGridView("Results Table", ASPxGridView1);
+        }
+
+        /// <summary>
+        /// The chart count's session key is kept in view state, which OnInit comes too early to
+        /// read: the charts are re-created once it is loaded, in time to load their own state.
+        /// </summary>
+        protected override void LoadViewState(object savedState)
+        {
+            base.LoadViewState(savedState);
+            AddCharts();
+        }
+
+        private void AddCharts()
+        {
             // Minus one means no chart count is stored in Session yet, so no charts are added.
             if (RegisteredUsersChartsListCount != -1)
             {
@@ -48,6 +63,7 @@ namespace WebReports.Borrowing
 
 
                     ChartOptionsControl1.AddChart(chartControl);
+                    ExportManagerControl1.AddChart(ResultsTableDS.Columns[i + 1].ColumnName + " Chart", chartControl);
 
                     chartRow.Cells.Add(dataCell);
 
@@ -153,6 +169,54 @@ namespace WebReports.Borrowing
             set { Session[UniqueSessionID3] = value; }
         }
 
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Page.IsPostBack)
+            {
+                if (ViewState["reportCreated"] == null || ResultsTableDS == null)
+                {
+                    ChartOptionsControl1.Visible = true;
+                    RegisteredUsersByDepartmentRequest request = new RegisteredUsersByDepartmentRequest();
+                    request.UserStatuses = parametersControl.UserStatuses;
+                    request.IncludeDisavowed = parametersControl.IncludeDisavowed;
+                    request.Department = parametersControl.Department;
+                    RegisteredUsersByDepartmentReport report = BorrowingReports.GenerateRegisteredUsersByDepartmentReport(request);
+                    ResultsTableDS = report.ResultsTable;
+
+                    // The status columns follow the data: each gets a Custom total, which
+                    // ASPxGridView1_CustomSummaryCalculate takes from ColumnTotals.
+                    ColumnTotals = new Dictionary<string, int>();
+                    ASPxGridView1.Settings.ShowFooter = true;
+                    foreach (DataColumn column in report.ResultsTable.Columns)
+                    {
+                        if (column.ColumnName != "Department")
+                            ColumnTotals[column.ColumnName] = report.ResultsTable.Rows.Cast<DataRow>().Sum(r => (int)r[column]);
+                        ASPxSummaryItem item = new ASPxSummaryItem();
+                        item.FieldName = column.ColumnName;
+                        item.SummaryType = SummaryItemType.Custom;
+                        ASPxGridView1.TotalSummary.Add(item);
+                    }
+
+                    // A chart per series; later postbacks re-create them from the stored count.
+                    RegisteredUsersChartsListCount = report.SeriesList.Count;
+                    AddCharts();
+                    for (int i = 0; i < chartList.Count; i++)
+                        chartList[i].Series.Add(report.SeriesList[i]);
+
+                    ASPxLabelElecDelStats.Text = string.Format("{0} of {1} users take articles by electronic delivery.", report.ElectronicDeliveryUsers, report.TotalUsers);
+                    ASPxLabelReportNotice.Text = "Counts every registered user the parameters select, whenever registered.";
+                    ASPxGridView1.Visible = true;
+                    ViewState["reportCreated"] = true;
+                }
+
+                if (ResultsTableDS != null)
+                {
+                    ASPxGridView1.DataSource = ResultsTableDS;
+                    ASPxGridView1.DataBind();
+                }
+            }
+        }
 
         protected void ASPxGridView1_CustomSummaryCalculate(object sender, DevExpress.Data.CustomSummaryEventArgs e)
         {

@@ -58,6 +58,41 @@ namespace WebReports.DocumentDelivery
             this.ExportManagerControl1.AddChart("Articles Fill Rate Chart", this.WebChartControlArticles);
             this.ExportManagerControl1.AddChart("Loans Fill Rate Chart", this.WebChartControlLoans);
         }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (this.Page.IsPostBack)
+            {
+                if (this.ViewState["reportCreated"] == null || this.ResultsTableDS == null)
+                {
+                    this.ChartOptionsControl1.Visible = true;
+                    FillRateStatisticsRequest request = new FillRateStatisticsRequest();
+                    request.BeginDate = parametersControl.BeginDate;
+                    request.EndDate = parametersControl.EndDate;
+                    request.Sites = parametersControl.Sites;
+                    report = DocumentDeliveryReports.GenerateFillRateStatisticsReport(request);
+
+                    // One pie per chart: filled against not filled.
+                    this.WebChartControlArticles.Series.Clear();
+                    this.WebChartControlArticles.Series.Add(report.ArticleSeries);
+                    this.WebChartControlLoans.Series.Clear();
+                    this.WebChartControlLoans.Series.Add(report.LoanSeries);
+
+                    // The table carries its own Total row, so the grid needs no footer.
+                    this.ResultsTableDS = report.ResultsTable;
+                    this.WebChartControlArticles.Visible = true;
+                    this.WebChartControlLoans.Visible = true;
+                    this.ASPxGridViewResults.Visible = true;
+                    this.ViewState["reportCreated"] = true;
+                }
+
+                if (this.ResultsTableDS != null)
+                {
+                    this.ASPxGridViewResults.DataSource = this.ResultsTableDS;
+                    this.ASPxGridViewResults.DataBind();
+                }
+            }
+        }
         #endregion
     }
 }

@@ -5,6 +5,8 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using WebReports.WebCommon;
+using RalbeTec.ILLiad.Reporting.DocumentDelivery;
+using DevExpress.Web.ASPxGridView;
 
 namespace WebReports.DocumentDelivery
 {
@@ -49,6 +51,56 @@ namespace WebReports.DocumentDelivery
             this.ExportManagerControl1.AddGridView("Results Table", this.ASPxGridView1);
             this.ExportManagerControl1.AddChart("Requests Finished Chart", this.WebChartControlFinished);
             this.ExportManagerControl1.AddChart("Requests Cancelled Chart", this.WebChartControlCancelled);
+        }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (this.Page.IsPostBack)
+            {
+                if (this.ViewState["reportCreated"] == null || this.ResultsTableDS == null)
+                {
+                    this.ChartOptionsControl1.Visible = true;
+                    RequestsFinishedAndCancelledRequest request = new RequestsFinishedAndCancelledRequest();
+                    request.BeginDate = parametersControl.BeginDate;
+                    request.EndDate = parametersControl.EndDate;
+                    request.Sites = parametersControl.Sites;
+                    // The custom option choice picks what the requests are counted by.
+                    request.GroupResultsBy = parametersControl.CustomOptionSelection;
+                    RequestsFinishedAndCancelledReport report = DocumentDeliveryReports.GenerateRequestsFinishedAndCancelledReport(request);
+
+                    this.WebChartControlFinished.Series.Clear();
+                    this.WebChartControlFinished.Series.Add(report.FinishedSeries);
+                    this.WebChartControlCancelled.Series.Clear();
+                    this.WebChartControlCancelled.Series.Add(report.CancelledSeries);
+                    this.ResultsTableDS = report.ResultsTable;
+
+                    // The first column follows the chosen grouping, so the table's columns are
+                    // walked: the first footer shows "Total", the counts their sums.
+                    this.ASPxGridView1.Settings.ShowFooter = true;
+                    foreach (DataColumn column in report.ResultsTable.Columns)
+                    {
+                        ASPxSummaryItem item = new ASPxSummaryItem();
+                        item.FieldName = column.ColumnName;
+                        item.SummaryType = DevExpress.Data.SummaryItemType.Sum;
+                        item.DisplayFormat = column.Ordinal == 0 ? "Total" : "n0";
+                        this.ASPxGridView1.TotalSummary.Add(item);
+                    }
+
+                    this.ASPxLabelTotalFinished.Text = "Total Finished: " + report.TotalFinished;
+                    this.ASPxLabelTotalCancelled.Text = "Total Cancelled: " + report.TotalCancelled;
+                    this.ASPxLabelTotalRequests.Text = "Total Requests: " + report.TotalRequests;
+                    this.WebChartControlFinished.Visible = true;
+                    this.WebChartControlCancelled.Visible = true;
+                    this.ASPxGridView1.Visible = true;
+                    this.ViewState["reportCreated"] = true;
+                }
+
+                if (this.ResultsTableDS != null)
+                {
+                    this.ASPxGridView1.DataSource = this.ResultsTableDS;
+                    this.ASPxGridView1.DataBind();
+                }
+            }
         }
         #endregion
     }

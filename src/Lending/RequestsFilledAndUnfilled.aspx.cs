@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using RalbeTec.ILLiad.Reporting.Lending;
+using DevExpress.Web.ASPxGridView;
 
 namespace WebReports.Lending
 {
@@ -49,5 +50,56 @@ namespace WebReports.Lending
       // export list.
       this.ExportManagerControl1.AddGridView("Results Table", this.ASPxGridView1);
     } 
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+      if (this.Page.IsPostBack)
+      {
+        if (this.ViewState["reportCreated"] == null || this.ResultsTableDS == null)
+        {
+          this.ChartOptionsControl1.Visible = true;
+          RequestsFilledAndUnfilledRequest request = new RequestsFilledAndUnfilledRequest();
+          request.BeginDate = parametersControl.BeginDate;
+          request.EndDate = parametersControl.EndDate;
+          request.Sites = parametersControl.Sites;
+          request.Groups = parametersControl.Groups;
+          // The custom option choice picks what the requests are counted by.
+          request.GroupResultsBy = parametersControl.CustomOptionSelection;
+          RequestsFilledAndUnfilledReport report = LendingReports.GenerateRequestsFilledAndUnfilledReport(request);
+
+          this.WebChartControlFilled.Series.Clear();
+          this.WebChartControlFilled.Series.Add(report.FinishedSeries);
+          this.WebChartControlCancelled.Series.Clear();
+          this.WebChartControlCancelled.Series.Add(report.CancelledSeries);
+          this.ResultsTableDS = report.ResultsTable;
+
+          // The first column follows the chosen grouping, so the table's columns are
+          // walked: the first footer shows "Total", the counts their sums.
+          this.ASPxGridView1.Settings.ShowFooter = true;
+          foreach (DataColumn column in report.ResultsTable.Columns)
+          {
+            ASPxSummaryItem item = new ASPxSummaryItem();
+            item.FieldName = column.ColumnName;
+            item.SummaryType = DevExpress.Data.SummaryItemType.Sum;
+            item.DisplayFormat = column.Ordinal == 0 ? "Total" : "n0";
+            this.ASPxGridView1.TotalSummary.Add(item);
+          }
+
+          this.ASPxLabelTotalFinished.Text = "Total Filled: " + report.TotalFinished;
+          this.ASPxLabelTotalCancelled.Text = "Total Unfilled: " + report.TotalCancelled;
+          this.ASPxLabelTotalRequests.Text = "Total Requests: " + report.TotalRequests;
+          this.WebChartControlFilled.Visible = true;
+          this.WebChartControlCancelled.Visible = true;
+          this.ASPxGridView1.Visible = true;
+          this.ViewState["reportCreated"] = true;
+        }
+
+        if (this.ResultsTableDS != null)
+        {
+          this.ASPxGridView1.DataSource = this.ResultsTableDS;
+          this.ASPxGridView1.DataBind();
+        }
+      }
+    }
   }
 } 

@@ -1,10 +1,36 @@
+using System;
+using System.Collections.Specialized;
+using System.Data;
+
 namespace RalbeTec.ILLiad.Reporting.DocumentDelivery
 {
-    /// <summary>
-    /// Fill rates of document delivery requests. The page only declares a field of this type so
-    /// far; its generator comes with the page's report.
-    /// </summary>
-    public class FillRateStatisticsReport
+    public static partial class DocumentDeliveryReports
     {
+        public static FillRateStatisticsReport GenerateFillRateStatisticsReport(FillRateStatisticsRequest request)
+        {
+            return new FillRateStatisticsReport(Query("SELECT t.RequestType, t.TransactionStatus FROM Transactions t", "t.CreationDate", request.BeginDate, request.EndDate, request.Sites)
+                .Where(FinishedAndCancelledReport.Ended, Finished, "Cancelled%").Fill());
+        }
+    }
+
+    public class FillRateStatisticsRequest
+    {
+        public DateTime BeginDate { get; set; }
+
+        public DateTime EndDate { get; set; }
+
+        public StringCollection Sites { get; set; }
+    }
+
+    /// <summary>
+    /// Document delivery requests received in range that were filled ('Request Finished') or not
+    /// (cancelled); requests still open are left out. See <see cref="FillRateReport"/>.
+    /// </summary>
+    public class FillRateStatisticsReport : FillRateReport
+    {
+        internal FillRateStatisticsReport(DataTable rows)
+            : base(rows, "Request Finished")
+        {
+        }
     }
 }
