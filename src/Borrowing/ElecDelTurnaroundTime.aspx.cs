@@ -175,6 +175,62 @@ namespace WebReports.Borrowing
             }
         }
 
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Page.IsPostBack)
+            {
+                // All four tables come from one report, so losing any of them rebuilds them all.
+                if (ViewState["reportCreated"] == null || ASPxGridViewArticlesBasicDS == null || ASPxGridViewOverallManualDS == null
+                    || ASPxGridViewArticlesDetailedDS == null || ASPxGridViewOverallArticlesDetailedDS == null)
+                {
+                    ElecDelTurnaroundTimeRequest request = new ElecDelTurnaroundTimeRequest();
+                    request.BeginDate = parametersControl.BeginDate;
+                    request.EndDate = parametersControl.EndDate;
+                    request.Sites = parametersControl.Sites;
+                    request.Groups = parametersControl.Groups;
+                    request.DetailedArticles = parametersControl.DetailedArticles;
+
+                    ElecDelTurnaroundTimeReport report = BorrowingReports.GenerateElecDelTurnaroundTimeReport(request);
+                    ASPxGridViewArticlesBasicDS = report.ArticlesBasicTable;
+                    ASPxGridViewOverallManualDS = report.OverallManualTable;
+                    ASPxGridViewArticlesDetailedDS = report.ArticlesDetailedTable;
+                    ASPxGridViewOverallArticlesDetailedDS = report.OverallArticlesDetailedTable;
+
+                    WebChartControlArticles.Series.Clear();
+                    WebChartControlArticles.Series.Add(report.ArticleSeries);
+                    WebChartControlOverallManual.Series.Clear();
+                    WebChartControlOverallManual.Series.Add(report.OverallManualSeries);
+
+                    // The step averages add up to the average turnaround, shown in the footer.
+                    foreach (ASPxGridView grid in new[] { ASPxGridViewArticlesBasic, ASPxGridViewOverallManual })
+                    {
+                        grid.Settings.ShowFooter = true;
+                        grid.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Step", SummaryType = SummaryItemType.Sum, DisplayFormat = "Total" });
+                        grid.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Average Days", SummaryType = SummaryItemType.Sum, DisplayFormat = "n2" });
+                    }
+                    ASPxGridViewArticlesDetailed.Visible = request.DetailedArticles;
+                    ASPxGridViewOverallArticlesDetailed.Visible = request.DetailedArticles;
+                    ChartOptionsControl1.Visible = true;
+
+                    ViewState["reportCreated"] = true;
+                }
+
+                // OnInit hides the tabs on every request; the grids keep no data of their own.
+                if (ASPxGridViewArticlesBasicDS != null)
+                {
+                    ASPxPageControl1.Visible = true;
+                    ASPxGridViewArticlesBasic.DataSource = ASPxGridViewArticlesBasicDS;
+                    ASPxGridViewArticlesBasic.DataBind();
+                    ASPxGridViewOverallManual.DataSource = ASPxGridViewOverallManualDS;
+                    ASPxGridViewOverallManual.DataBind();
+                    ASPxGridViewArticlesDetailed.DataSource = ASPxGridViewArticlesDetailedDS;
+                    ASPxGridViewArticlesDetailed.DataBind();
+                    ASPxGridViewOverallArticlesDetailed.DataSource = ASPxGridViewOverallArticlesDetailedDS;
+                    ASPxGridViewOverallArticlesDetailed.DataBind();
+                }
+            }
+        }
+
 
         #region Initialize Control
 

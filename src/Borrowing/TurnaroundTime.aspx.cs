@@ -246,5 +246,72 @@ namespace WebReports.Borrowing
             }
 
         }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (this.Page.IsPostBack)
+            {
+                // All six tables come from one report, so losing any of them rebuilds them all.
+                if (this.ViewState["reportCreated"] == null || ASPxGridViewArticlesBasicDS == null || ASPxGridViewLoansBasicDS == null || ASPxGridViewOverallBasicDS == null
+                    || ASPxGridViewOverallManualDS == null || ASPxGridViewArticlesDetailedDS == null || ASPxGridViewLoansDetailedDS == null)
+                {
+                    TurnaroundTimeRequest request = new TurnaroundTimeRequest();
+                    request.BeginDate = parametersControl.BeginDate;
+                    request.EndDate = parametersControl.EndDate;
+                    request.Sites = parametersControl.Sites;
+                    request.Groups = parametersControl.Groups;
+                    request.DetailedArticles = parametersControl.DetailedArticles;
+                    request.DetailedLoans = parametersControl.DetailedLoans;
+
+                    TurnaroundTimeReport report = BorrowingReports.GenerateTurnaroundTimeReport(request);
+                    ASPxGridViewArticlesBasicDS = report.ArticlesBasicTable;
+                    ASPxGridViewLoansBasicDS = report.LoansBasicTable;
+                    ASPxGridViewOverallBasicDS = report.OverallBasicTable;
+                    ASPxGridViewOverallManualDS = report.OverallManualTable;
+                    ASPxGridViewArticlesDetailedDS = report.ArticlesDetailedTable;
+                    ASPxGridViewLoansDetailedDS = report.LoansDetailedTable;
+
+                    WebChartControlArticles.Series.Clear();
+                    WebChartControlArticles.Series.Add(report.ArticleSeries);
+                    WebChartControlLoans.Series.Clear();
+                    WebChartControlLoans.Series.Add(report.LoanSeries);
+                    WebChartControlOverall.Series.Clear();
+                    WebChartControlOverall.Series.Add(report.OverallSeries);
+                    WebChartControlOverallManual.Series.Clear();
+                    WebChartControlOverallManual.Series.Add(report.OverallManualSeries);
+
+                    // The step averages add up to the average turnaround, shown in the footer.
+                    foreach (ASPxGridView grid in new[] { ASPxGridViewArticlesBasic, ASPxGridViewLoansBasic, ASPxGridViewOverallBasic, ASPxGridViewOverallManual })
+                    {
+                        grid.Settings.ShowFooter = true;
+                        grid.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Step", SummaryType = SummaryItemType.Sum, DisplayFormat = "Total" });
+                        grid.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Average Days", SummaryType = SummaryItemType.Sum, DisplayFormat = "n2" });
+                    }
+                    ASPxGridViewArticlesDetailed.Visible = request.DetailedArticles;
+                    ASPxGridViewLoansDetailed.Visible = request.DetailedLoans;
+                    ChartOptionsControl1.Visible = true;
+
+                    this.ViewState["reportCreated"] = true;
+                }
+
+                // OnInit hides the tabs on every request; the grids keep no data of their own.
+                if (ASPxGridViewArticlesBasicDS != null)
+                {
+                    this.ASPxPageControl1.Visible = true;
+                    ASPxGridViewArticlesBasic.DataSource = ASPxGridViewArticlesBasicDS;
+                    ASPxGridViewArticlesBasic.DataBind();
+                    ASPxGridViewLoansBasic.DataSource = ASPxGridViewLoansBasicDS;
+                    ASPxGridViewLoansBasic.DataBind();
+                    ASPxGridViewOverallBasic.DataSource = ASPxGridViewOverallBasicDS;
+                    ASPxGridViewOverallBasic.DataBind();
+                    ASPxGridViewOverallManual.DataSource = ASPxGridViewOverallManualDS;
+                    ASPxGridViewOverallManual.DataBind();
+                    ASPxGridViewArticlesDetailed.DataSource = ASPxGridViewArticlesDetailedDS;
+                    ASPxGridViewArticlesDetailed.DataBind();
+                    ASPxGridViewLoansDetailed.DataSource = ASPxGridViewLoansDetailedDS;
+                    ASPxGridViewLoansDetailed.DataBind();
+                }
+            }
+        }
     }
 }

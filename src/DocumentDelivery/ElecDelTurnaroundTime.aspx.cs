@@ -4,6 +4,8 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
+using DevExpress.Data;
+using DevExpress.Web.ASPxGridView;
 using DevExpress.XtraCharts;
 using WebReports.WebCommon;
 
@@ -89,6 +91,48 @@ namespace WebReports.DocumentDelivery
             {
                 this.ExportManagerControl1.AddGridViewWithoutClearingList("Articles Summary Grid", this.ASPxGridViewArticlesBasic);
                 this.ExportManagerControl1.AddChartWithoutClearingList("Articles Chart", this.WebChartControlArticles);
+            }
+        }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (this.Page.IsPostBack)
+            {
+                // Both tables come from one report, so losing either rebuilds both.
+                if (this.ViewState["reportCreated"] == null || this.ASPxGridViewArticlesBasicDS == null || this.ASPxGridViewArticlesDetailedDS == null)
+                {
+                    var request = new RalbeTec.ILLiad.Reporting.DocumentDelivery.ElecDelTurnaroundTimeRequest();
+                    request.BeginDate = parametersControl.BeginDate;
+                    request.EndDate = parametersControl.EndDate;
+                    request.Sites = parametersControl.Sites;
+                    request.DetailedArticles = parametersControl.DetailedArticles;
+
+                    var report = RalbeTec.ILLiad.Reporting.DocumentDelivery.DocumentDeliveryReports.GenerateElecDelTurnaroundTimeReport(request);
+                    this.ASPxGridViewArticlesBasicDS = report.ArticlesBasicTable;
+                    this.ASPxGridViewArticlesDetailedDS = report.ArticlesDetailedTable;
+
+                    this.WebChartControlArticles.Series.Clear();
+                    this.WebChartControlArticles.Series.Add(report.ArticleSeries);
+
+                    // The step averages add up to the average turnaround, shown in the footer.
+                    this.ASPxGridViewArticlesBasic.Settings.ShowFooter = true;
+                    this.ASPxGridViewArticlesBasic.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Step", SummaryType = SummaryItemType.Sum, DisplayFormat = "Total" });
+                    this.ASPxGridViewArticlesBasic.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Average Days", SummaryType = SummaryItemType.Sum, DisplayFormat = "n2" });
+                    this.ASPxGridViewArticlesDetailed.Visible = request.DetailedArticles;
+                    this.ChartOptionsControl1.Visible = true;
+
+                    this.ViewState["reportCreated"] = true;
+                }
+
+                // OnInit hides the tabs on every request; the grids keep no data of their own.
+                if (this.ASPxGridViewArticlesBasicDS != null)
+                {
+                    this.ASPxPageControl1.Visible = true;
+                    this.ASPxGridViewArticlesBasic.DataSource = this.ASPxGridViewArticlesBasicDS;
+                    this.ASPxGridViewArticlesBasic.DataBind();
+                    this.ASPxGridViewArticlesDetailed.DataSource = this.ASPxGridViewArticlesDetailedDS;
+                    this.ASPxGridViewArticlesDetailed.DataBind();
+                }
             }
         }
 

@@ -1,6 +1,8 @@
 using System;
 using System.Data;
 using System.Web.UI.WebControls;
+using DevExpress.Data;
+using DevExpress.Web.ASPxGridView;
 using WebReports.CustomControls;
 
 namespace WebReports.DocumentDelivery
@@ -143,6 +145,67 @@ namespace WebReports.DocumentDelivery
                 this.ExportManagerControl1.AddChartWithoutClearingList("Articles Chart", this.WebChartControlArticles);
                 this.ExportManagerControl1.AddChartWithoutClearingList("Loans Chart", this.WebChartControlLoans);
                 this.ExportManagerControl1.AddChartWithoutClearingList("Overall Chart", this.WebChartControlOverall);
+            }
+        }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (this.Page.IsPostBack)
+            {
+                // All five tables come from one report, so losing any of them rebuilds them all.
+                if (this.ViewState["reportCreated"] == null || this.ASPxGridViewArticlesBasicDS == null || this.ASPxGridViewLoansBasicDS == null
+                    || this.ASPxGridViewOverallBasicDS == null || this.ASPxGridViewArticlesDetailedDS == null || this.ASPxGridViewLoansDetailedDS == null)
+                {
+                    var request = new RalbeTec.ILLiad.Reporting.DocumentDelivery.TurnaroundTimeRequest();
+                    request.BeginDate = parametersControl.BeginDate;
+                    request.EndDate = parametersControl.EndDate;
+                    request.Sites = parametersControl.Sites;
+                    request.DetailedArticles = parametersControl.DetailedArticles;
+                    request.DetailedLoans = parametersControl.DetailedLoans;
+
+                    var report = RalbeTec.ILLiad.Reporting.DocumentDelivery.DocumentDeliveryReports.GenerateTurnaroundTimeReport(request);
+                    this.ASPxGridViewArticlesBasicDS = report.ArticlesBasicTable;
+                    this.ASPxGridViewLoansBasicDS = report.LoansBasicTable;
+                    this.ASPxGridViewOverallBasicDS = report.OverallBasicTable;
+                    this.ASPxGridViewArticlesDetailedDS = report.ArticlesDetailedTable;
+                    this.ASPxGridViewLoansDetailedDS = report.LoansDetailedTable;
+
+                    this.WebChartControlArticles.Series.Clear();
+                    this.WebChartControlArticles.Series.Add(report.ArticleSeries);
+                    this.WebChartControlLoans.Series.Clear();
+                    this.WebChartControlLoans.Series.Add(report.LoanSeries);
+                    this.WebChartControlOverall.Series.Clear();
+                    this.WebChartControlOverall.Series.Add(report.OverallSeries);
+
+                    // The step averages add up to the average turnaround, shown in the footer.
+                    foreach (ASPxGridView grid in new[] { this.ASPxGridViewArticlesBasic, this.ASPxGridViewLoansBasic, this.ASPxGridViewOverallBasic })
+                    {
+                        grid.Settings.ShowFooter = true;
+                        grid.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Step", SummaryType = SummaryItemType.Sum, DisplayFormat = "Total" });
+                        grid.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Average Days", SummaryType = SummaryItemType.Sum, DisplayFormat = "n2" });
+                    }
+                    this.ASPxGridViewArticlesDetailed.Visible = request.DetailedArticles;
+                    this.ASPxGridViewLoansDetailed.Visible = request.DetailedLoans;
+                    this.ChartOptionsControl1.Visible = true;
+
+                    this.ViewState["reportCreated"] = true;
+                }
+
+                // OnInit hides the tabs on every request; the grids keep no data of their own.
+                if (this.ASPxGridViewArticlesBasicDS != null)
+                {
+                    this.ASPxPageControl1.Visible = true;
+                    this.ASPxGridViewArticlesBasic.DataSource = this.ASPxGridViewArticlesBasicDS;
+                    this.ASPxGridViewArticlesBasic.DataBind();
+                    this.ASPxGridViewLoansBasic.DataSource = this.ASPxGridViewLoansBasicDS;
+                    this.ASPxGridViewLoansBasic.DataBind();
+                    this.ASPxGridViewOverallBasic.DataSource = this.ASPxGridViewOverallBasicDS;
+                    this.ASPxGridViewOverallBasic.DataBind();
+                    this.ASPxGridViewArticlesDetailed.DataSource = this.ASPxGridViewArticlesDetailedDS;
+                    this.ASPxGridViewArticlesDetailed.DataBind();
+                    this.ASPxGridViewLoansDetailed.DataSource = this.ASPxGridViewLoansDetailedDS;
+                    this.ASPxGridViewLoansDetailed.DataBind();
+                }
             }
         }
     }

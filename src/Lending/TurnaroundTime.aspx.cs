@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using RalbeTec.ILLiad.Reporting.Lending;
 using DevExpress.Data;
+using DevExpress.Web.ASPxGridView;
 using DevExpress.XtraCharts;
 
 namespace WebReports.Lending
@@ -135,6 +136,68 @@ namespace WebReports.Lending
         this.ExportManagerControl1.AddChartWithoutClearingList("Loans Chart", this.WebChartControlLoans);
         this.ExportManagerControl1.AddChartWithoutClearingList("Overall Chart", this.WebChartControlOverall);
 
+      }
+    }
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+      if (this.Page.IsPostBack)
+      {
+        // All five tables come from one report, so losing any of them rebuilds them all.
+        if (ViewState["reportCreated"] == null || ASPxGridViewArticlesBasicDS == null || ASPxGridViewLoansBasicDS == null
+          || ASPxGridViewOverallBasicDS == null || ASPxGridViewArticlesDetailedDS == null || ASPxGridViewLoansDetailedDS == null)
+        {
+          TurnaroundTimeRequest request = new TurnaroundTimeRequest();
+          request.BeginDate = parametersControl.BeginDate;
+          request.EndDate = parametersControl.EndDate;
+          request.Sites = parametersControl.Sites;
+          request.Groups = parametersControl.Groups;
+          request.DetailedArticles = parametersControl.DetailedArticles;
+          request.DetailedLoans = parametersControl.DetailedLoans;
+
+          TurnaroundTimeReport report = LendingReports.GenerateTurnaroundTimeReport(request);
+          ASPxGridViewArticlesBasicDS = report.ArticlesBasicTable;
+          ASPxGridViewLoansBasicDS = report.LoansBasicTable;
+          ASPxGridViewOverallBasicDS = report.OverallBasicTable;
+          ASPxGridViewArticlesDetailedDS = report.ArticlesDetailedTable;
+          ASPxGridViewLoansDetailedDS = report.LoansDetailedTable;
+
+          this.WebChartControlArticles.Series.Clear();
+          this.WebChartControlArticles.Series.Add(report.ArticleSeries);
+          this.WebChartControlLoans.Series.Clear();
+          this.WebChartControlLoans.Series.Add(report.LoanSeries);
+          this.WebChartControlOverall.Series.Clear();
+          this.WebChartControlOverall.Series.Add(report.OverallSeries);
+
+          // The step averages add up to the average turnaround, shown in the footer.
+          foreach (ASPxGridView grid in new[] { this.ASPxGridViewArticlesBasic, this.ASPxGridViewLoansBasic, this.ASPxGridViewOverallBasic })
+          {
+            grid.Settings.ShowFooter = true;
+            grid.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Step", SummaryType = SummaryItemType.Sum, DisplayFormat = "Total" });
+            grid.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Average Days", SummaryType = SummaryItemType.Sum, DisplayFormat = "n2" });
+          }
+          this.ASPxGridViewArticlesDetailed.Visible = request.DetailedArticles;
+          this.ASPxGridViewLoansDetailed.Visible = request.DetailedLoans;
+          this.ChartOptionsControl1.Visible = true;
+
+          ViewState["reportCreated"] = true;
+        }
+
+        // OnInit hides the tabs on every request; the grids keep no data of their own.
+        if (ASPxGridViewArticlesBasicDS != null)
+        {
+          this.ASPxPageControl1.Visible = true;
+          this.ASPxGridViewArticlesBasic.DataSource = ASPxGridViewArticlesBasicDS;
+          this.ASPxGridViewArticlesBasic.DataBind();
+          this.ASPxGridViewLoansBasic.DataSource = ASPxGridViewLoansBasicDS;
+          this.ASPxGridViewLoansBasic.DataBind();
+          this.ASPxGridViewOverallBasic.DataSource = ASPxGridViewOverallBasicDS;
+          this.ASPxGridViewOverallBasic.DataBind();
+          this.ASPxGridViewArticlesDetailed.DataSource = ASPxGridViewArticlesDetailedDS;
+          this.ASPxGridViewArticlesDetailed.DataBind();
+          this.ASPxGridViewLoansDetailed.DataSource = ASPxGridViewLoansDetailedDS;
+          this.ASPxGridViewLoansDetailed.DataBind();
+        }
       }
     }
   }
