@@ -271,6 +271,8 @@ namespace WebReports
             // Saved as Excel 97-2003 format to match the .xls file name.
             workbookInProgress.SaveToStream(Response.OutputStream, FileFormat.Excel8);
             Response.Flush();
+            // The page still renders after this; its HTML must not follow the workbook.
+            Response.SuppressContent = true;
             log.Debug(string.Format("Sent {0} to client", uniqueFileName));
         }
 
@@ -394,6 +396,7 @@ namespace WebReports
             Response.AddHeader("Content-Disposition", "attachment; filename=" + uniqueFileName);
             workbookInProgress.SaveToStream(Exporter.Page.Response.OutputStream, FileFormat.Excel8);
             Response.Flush();
+            Response.SuppressContent = true;
             if (workbookInProgress != null)
             {
                 workbookInProgress.Close();

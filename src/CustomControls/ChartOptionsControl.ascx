@@ -46,8 +46,8 @@
     </asp:DropDownList>
     <dx:ASPxLabel ID="LineSeriesLabelMarkerKind" runat="server" Text="Marker" />
     <asp:DropDownList ID="LineSeriesDropDownMarkerKind" runat="server" AutoPostBack="true" OnSelectedIndexChanged="LineSeriesDropDownMarkerKind_SelectedIndexChanged">
-        <asp:ListItem>None</asp:ListItem><asp:ListItem>Square</asp:ListItem><asp:ListItem>Diamond</asp:ListItem><asp:ListItem>Triangle</asp:ListItem>
-        <asp:ListItem>Inverted Triangle</asp:ListItem><asp:ListItem Selected="true">Circle</asp:ListItem><asp:ListItem>Plus</asp:ListItem><asp:ListItem>Cross</asp:ListItem>
+        <asp:ListItem Selected="true">None</asp:ListItem><asp:ListItem>Square</asp:ListItem><asp:ListItem>Diamond</asp:ListItem><asp:ListItem>Triangle</asp:ListItem>
+        <asp:ListItem>Inverted Triangle</asp:ListItem><asp:ListItem>Circle</asp:ListItem><asp:ListItem>Plus</asp:ListItem><asp:ListItem>Cross</asp:ListItem>
         <asp:ListItem>Star 3-points</asp:ListItem><asp:ListItem>Star 4-points</asp:ListItem><asp:ListItem>Star 5-points</asp:ListItem><asp:ListItem>Star 6-points</asp:ListItem>
         <asp:ListItem>Star 10-points</asp:ListItem><asp:ListItem>Pentagon</asp:ListItem><asp:ListItem>Hexagon</asp:ListItem>
     </asp:DropDownList>
@@ -111,6 +111,6 @@
     <dx:ASPxCheckBox ID="StackedBarASPxCheckBoxShowLabels" runat="server" Text="Show Labels" AutoPostBack="true" OnCheckedChanged="StackedBarASPxCheckBoxShowLabels_CheckedChanged" />
 </asp:Panel>
 <asp:Panel ID="ChartOptionsPanelStackedArea" runat="server" Visible="false">
-    <asp:LinkButton ID="LinkButton1" runat="server" Text="Show in 3D" />
+    <asp:LinkButton ID="LinkButton1" runat="server" Text="Show in 3D" OnClick="LinkButton1_Click" />
     <dx:ASPxCheckBox ID="StackedAreaASPxCheckBoxShowLabels" runat="server" Text="Show Labels" AutoPostBack="true" OnCheckedChanged="StackedAreaASPxCheckBoxShowLabels_CheckedChanged" />
 </asp:Panel>

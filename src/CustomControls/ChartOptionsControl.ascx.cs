@@ -203,6 +203,10 @@ namespace WebReports.CustomControls
             this.Doughnut3DExplodeDistDropDown.SelectedValue = this.Pie3DSeriesDropDownExplodeDist.SelectedValue;
             this.Doughnut3DLabelPositionDropDown.SelectedValue = this.Pie3DDropDownLabelPosition.SelectedValue;
             this.Dougnut3DExplodePointsDropDown.SelectedValue = this.Pie3DSeriesDropDownExplodedPoints.SelectedValue;
+            // The fresh views take the copied choices too.
+            Doughnut3DExplodeDistDropDown_SelectedIndexChanged(sender, e);
+            Doughnut3DLabelPositionDropDown_SelectedIndexChanged(sender, e);
+            Dougnut3DExplodePointsDropDown_SelectedIndexChanged(sender, e);
 
             //Panels
             this.ChartOptionsPanel3DPieChart.Visible = false;
@@ -294,6 +298,9 @@ namespace WebReports.CustomControls
             this.Pie3DSeriesDropDownExplodeDist.SelectedValue = this.Doughnut3DExplodeDistDropDown.SelectedValue;
             this.Pie3DDropDownLabelPosition.SelectedValue = this.Doughnut3DLabelPositionDropDown.SelectedValue;
             this.Pie3DSeriesDropDownExplodedPoints.SelectedValue = this.Dougnut3DExplodePointsDropDown.SelectedValue;
+            Pie3DSeriesDropDownExplodeDist_SelectedIndexChanged(sender, e);
+            Pie3DDropDownLabelPosition_SelectedIndexChanged(sender, e);
+            Pie3DSeriesDropDownExplodedPoints_SelectedIndexChanged(sender, e);
 
             //Panels
             this.ChartOptionsPanel3DDoughnut.Visible = false;
@@ -623,6 +630,33 @@ namespace WebReports.CustomControls
 
             this.ChartOptionsPanel3DStackedArea.Visible = false;
             this.ChartOptionsPanelStackedArea.Visible = true;
+        }
+
+        /// <summary>
+        /// The reverse of LinkButtonChangeToStackedArea_Click: saves the 2D stacked-area series
+        /// under "StackedArea2DSave", then restores "StackedArea3DSave" if one is present.
+        /// </summary>
+        protected void LinkButton1_Click(object sender, EventArgs e)
+        {
+            foreach (WebChartControl chart in chartsList)
+            {
+                foreach (Series series in chart.Series)
+                {
+                    Session[chart.ID + series.Name + "StackedArea2DSave"] = series.Clone();
+                    series.ChangeView(ViewType.StackedArea3D);
+
+                    if (Session[chart.ID + series.Name + "StackedArea3DSave"] != null)
+                    {
+                        series.Assign((Series)Session[chart.ID + series.Name + "StackedArea3DSave"]);
+                    }
+                    series.Label.Visible = StackedAreaASPxCheckBoxShowLabels.Checked;
+                }
+            }
+
+            this.StackedArea3DShowLabels.Checked = this.StackedAreaASPxCheckBoxShowLabels.Checked;
+
+            this.ChartOptionsPanelStackedArea.Visible = false;
+            this.ChartOptionsPanel3DStackedArea.Visible = true;
         }
 
         /// <summary>

@@ -8,7 +8,7 @@
     </asp:UpdateProgress>
     <asp:UpdatePanel ID="UpdatePanel1" runat="server">
         <ContentTemplate>
-            <wr:ChartOptionsControl ID="ChartOptionsControl1" runat="server" ChartType="Line" Visible="false" />
+            <wr:ChartOptionsControl ID="ChartOptionsControl1" runat="server" ChartType="Line" DefaultLabelSetting="false" Visible="false" />
             <dx:WebChartControl ID="WebChartControl1" runat="server" Width="800" Height="400" Visible="false" />
         </ContentTemplate>
     </asp:UpdatePanel>

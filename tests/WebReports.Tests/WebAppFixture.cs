@@ -18,7 +18,7 @@ namespace WebReports.Tests
     /// </summary>
     public sealed class WebAppFixture : IDisposable
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "webapp-" + Guid.NewGuid().ToString("N"));
+        internal readonly string folder = Path.Combine(Path.GetTempPath(), "webapp-" + Guid.NewGuid().ToString("N"));
 
         public WebAppFixture()
         {

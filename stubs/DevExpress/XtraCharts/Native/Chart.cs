@@ -13,7 +13,7 @@ namespace DevExpress.XtraCharts.Native
 {
     /// <summary>
     /// The picture of a WebChartControl at its pixel size: a legend, then pies or an XY plot
-    /// (3D views are drawn flat, as their 2D counterparts).
+    /// (3D views are drawn flat, as their 2D counterparts, zoomed and sheared by their diagram).
     /// </summary>
     public class Chart
     {
@@ -91,6 +91,16 @@ namespace DevExpress.XtraCharts.Native
                 }
 
                 RectangleF area = new RectangleF(8, 8, Width - legend - 16, Height - 16);
+                // A 3D view's diagram zooms the plot about its centre and shears it by the
+                // perspective angle (0 to 90 degrees: up to half the height).
+                if (list.Count > 0 && list[0].ViewType.ToString().EndsWith("3D") && owner.Diagram is Diagram3D diagram3D)
+                {
+                    float zoom = diagram3D.ZoomPercent / 100f;
+                    g.TranslateTransform(area.X + area.Width / 2, area.Y + area.Height / 2);
+                    using (Matrix matrix = new Matrix(zoom, 0, zoom * diagram3D.PerspectiveAngle / 180f, zoom, 0, 0))
+                        g.MultiplyTransform(matrix);
+                    g.TranslateTransform(-area.X - area.Width / 2, -area.Y - area.Height / 2);
+                }
                 if (pie)
                     DrawPies(list, area);
                 else if (list.Count > 0)

@@ -66,9 +66,12 @@ namespace DevExpress.XtraCharts.Web
         {
         }
 
+        /// <summary>
+        /// Keeps the series and the diagram as drawn (Diagram, which follows the views).
+        /// </summary>
         protected override object SaveViewState()
         {
-            return new Triplet(base.SaveViewState(), series, diagram);
+            return new Triplet(base.SaveViewState(), series, Diagram);
         }
 
         protected override void LoadViewState(object savedState)
