@@ -27,8 +27,7 @@ namespace WebReports.Tests
         /// </summary>
         internal static string Generate(WebClientSession web, string page, string fields)
         {
-            web.Get("Login.aspx");
-            web.Post("Login1$LoginButton", "Login1$UserName", "reporter", "Login1$Password", "secret");
+            web.LogIn();
             string html = web.Get(page);
             web.Post("Generate Report", fields.Split(',').Select(f => f.Split('=')).SelectMany(f => Regex.Matches(html,
                 ">" + f[0] + "</(?:b|span)>.*?name=\"([^\"]+)\"|name=\"([^\"]+)\"[^>]*/><label[^>]*>" + f[0] + "<", RegexOptions.Singleline)

@@ -27,8 +27,7 @@ namespace WebReports.Tests
         private WebClientSession Generate(string page, params string[] fields)
         {
             WebClientSession web = new WebClientSession(app.Url);
-            web.Get("Login.aspx");
-            web.Post("Login1$LoginButton", "Login1$UserName", "reporter", "Login1$Password", "secret");
+            web.LogIn();
             string html = web.Get(page);
             for (int i = 0; i < fields.Length; i += 2)
             {

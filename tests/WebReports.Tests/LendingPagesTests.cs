@@ -35,8 +35,7 @@ namespace WebReports.Tests
         {
             using (WebClientSession web = new WebClientSession(app.Url))
             {
-                web.Get("Login.aspx");
-                web.Post("Login1$LoginButton", "Login1$UserName", "reporter", "Login1$Password", "secret");
+                web.LogIn();
                 string html = web.Get(page);
                 string[] labels = new[] { "Begin Date", begin.ToString("yyyy-MM-dd"), "End Date", begin.AddDays(3).ToString("yyyy-MM-dd") }.Concat(fields).ToArray();
                 fields = (string[])labels.Clone();

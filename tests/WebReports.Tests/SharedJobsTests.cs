@@ -27,8 +27,7 @@ namespace WebReports.Tests
         private WebClientSession LogIn()
         {
             WebClientSession web = new WebClientSession(app.Url);
-            web.Get("Login.aspx");
-            web.Post("Login1$LoginButton", "Login1$UserName", "reporter", "Login1$Password", "secret");
+            web.LogIn();
             return web;
         }
 

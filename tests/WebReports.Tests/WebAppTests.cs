@@ -21,8 +21,7 @@ namespace WebReports.Tests
         private WebClientSession LogIn(string user, string password)
         {
             WebClientSession web = new WebClientSession(app.Url);
-            web.Get("Login.aspx");
-            web.Post("Login1$LoginButton", "Login1$UserName", user, "Login1$Password", password);
+            web.LogIn(user, password);
             return web;
         }
 

@@ -45,6 +45,15 @@ namespace WebReports.Tests
         }
 
         /// <summary>
+        /// Logs in through Login.aspx; by default as the staff user of Data/00-core.sql.
+        /// </summary>
+        public string LogIn(string user = "reporter", string password = "secret")
+        {
+            Get("Login.aspx");
+            return Post("Login1$LoginButton", "Login1$UserName", user, "Login1$Password", password);
+        }
+
+        /// <summary>
         /// Posts the last page's form as a browser would: named inputs (check boxes and radio
         /// buttons when checked, submit buttons left out), each select's selected or else first
         /// option, then the given name, value pairs over them (a null value leaves the field out).
