@@ -87,4 +87,17 @@ namespace RalbeTec.ILLiad.Reporting.DocumentDelivery
             return string.IsNullOrEmpty(text) ? "(none)" : text;
         }
     }
+
+    /// <summary>
+    /// What every Document Delivery request carries: the range (begin inclusive, end exclusive)
+    /// and the sites (NVTGC codes; empty means all).
+    /// </summary>
+    public abstract class DocumentDeliveryRequest
+    {
+        public DateTime BeginDate { get; set; }
+
+        public DateTime EndDate { get; set; }
+
+        public StringCollection Sites { get; set; }
+    }
 }

@@ -1,20 +1,12 @@
-using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 
 namespace RalbeTec.ILLiad.Reporting.DocumentDelivery
 {
     /// <summary>
     /// DetailedArticles fills the detailed table.
     /// </summary>
-    public class ElecDelTurnaroundTimeRequest
+    public class ElecDelTurnaroundTimeRequest : DocumentDeliveryRequest
     {
-        public DateTime BeginDate { get; set; }
-
-        public DateTime EndDate { get; set; }
-
-        public StringCollection Sites { get; set; }
-
         public bool DetailedArticles { get; set; }
     }
 

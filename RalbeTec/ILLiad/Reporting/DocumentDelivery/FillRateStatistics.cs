@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Specialized;
 using System.Data;
 
 namespace RalbeTec.ILLiad.Reporting.DocumentDelivery
@@ -13,13 +11,8 @@ namespace RalbeTec.ILLiad.Reporting.DocumentDelivery
         }
     }
 
-    public class FillRateStatisticsRequest
+    public class FillRateStatisticsRequest : DocumentDeliveryRequest
     {
-        public DateTime BeginDate { get; set; }
-
-        public DateTime EndDate { get; set; }
-
-        public StringCollection Sites { get; set; }
     }
 
     /// <summary>

@@ -1,20 +1,12 @@
-using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.Data;
 using System.Linq;
 using RalbeTec.ILLiad.Entities;
 
 namespace RalbeTec.ILLiad.Reporting.DocumentDelivery
 {
-    public class MostFilledJournalsRequest
+    public class MostFilledJournalsRequest : DocumentDeliveryRequest
     {
-        public DateTime BeginDate { get; set; }
-
-        public DateTime EndDate { get; set; }
-
-        public StringCollection Sites { get; set; }
-
         /// <summary>
         /// The fewest filled requests a journal needs to be listed.
         /// </summary>

@@ -1,18 +1,11 @@
-using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.Data;
 using System.Linq;
 
 namespace RalbeTec.ILLiad.Reporting.DocumentDelivery
 {
-    public class RequestsByDepartmentAndUserStatusRequest
+    public class RequestsByDepartmentAndUserStatusRequest : DocumentDeliveryRequest
     {
-        public DateTime BeginDate { get; set; }
-
-        public DateTime EndDate { get; set; }
-
-        public StringCollection Sites { get; set; }
     }
 
     /// <summary>

@@ -1,17 +1,11 @@
 using System;
-using System.Collections.Specialized;
 using System.Data;
 using DevExpress.XtraCharts;
 
 namespace RalbeTec.ILLiad.Reporting.DocumentDelivery
 {
-    public class RequestsFilledByDayRequest
+    public class RequestsFilledByDayRequest : DocumentDeliveryRequest
     {
-        public DateTime BeginDate { get; set; }
-
-        public DateTime EndDate { get; set; }
-
-        public StringCollection Sites { get; set; }
     }
 
     /// <summary>

@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.Data;
 
 namespace RalbeTec.ILLiad.Reporting.DocumentDelivery
@@ -19,14 +17,8 @@ namespace RalbeTec.ILLiad.Reporting.DocumentDelivery
         }
     }
 
-    public class RequestsFinishedAndCancelledRequest
+    public class RequestsFinishedAndCancelledRequest : DocumentDeliveryRequest
     {
-        public DateTime BeginDate { get; set; }
-
-        public DateTime EndDate { get; set; }
-
-        public StringCollection Sites { get; set; }
-
         /// <summary>
         /// What to count by: "Request Type", "Department", "User Status" (the customer's) or
         /// "Site" (NVTGC); the page's drop-down offers these.

@@ -8,14 +8,8 @@ namespace RalbeTec.ILLiad.Reporting.DocumentDelivery
     /// <summary>
     /// DetailedArticles and DetailedLoans fill the detailed tables.
     /// </summary>
-    public class TurnaroundTimeRequest
+    public class TurnaroundTimeRequest : DocumentDeliveryRequest
     {
-        public DateTime BeginDate { get; set; }
-
-        public DateTime EndDate { get; set; }
-
-        public StringCollection Sites { get; set; }
-
         public bool DetailedArticles { get; set; }
 
         public bool DetailedLoans { get; set; }
