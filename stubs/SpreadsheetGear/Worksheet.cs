@@ -142,7 +142,11 @@ namespace SpreadsheetGear
             var after = (Worksheet)sheet;
             HSSFWorkbook book = after.Book;
             HSSFSheet copy = Worksheets.Create(book);
-            book.SetSheetOrder(copy.SheetName, after.Index + 1);
+            if (book.GetSheetIndex(copy) != after.Index + 1)
+            {
+                // NPOI's SetSheetOrder to the place a sheet already has leaves the sheet records' offsets wrong.
+                book.SetSheetOrder(copy.SheetName, after.Index + 1);
+            }
 
             // Styles refer to palette indexes: a fill or font colour takes the target's index of the
             // same colour, or else is set into the target palette at its source index.

@@ -3,8 +3,11 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
+using NPOI.HSSF.Record;
 using NPOI.HSSF.UserModel;
+using NPOI.POIFS.FileSystem;
 using NPOI.SS.UserModel;
+using NPOI.Util;
 using Xunit;
 
 namespace WebReports.Tests
@@ -95,6 +98,10 @@ namespace WebReports.Tests
                 web.Post(export + button, export + "DropDownListExportObjects", selected);
                 Assert.DoesNotContain("</html>", web.Html);
                 HSSFWorkbook book = new HSSFWorkbook(new MemoryStream(web.Body));
+                // Excel finds each sheet by its BOUNDSHEET record's offset of the sheet's BOF record.
+                byte[] stream = IOUtils.ToByteArray(new POIFSFileSystem(new MemoryStream(web.Body)).CreateDocumentInputStream("Workbook"));
+                Assert.All(RecordFactory.CreateRecords(new MemoryStream(stream)).OfType<BoundSheetRecord>(),
+                    sheet => Assert.Equal(BOFRecord.sid, BitConverter.ToInt16(stream, sheet.PositionOfBof)));
                 Assert.Equal(sheets, string.Join(",", Enumerable.Range(0, book.NumberOfSheets).Select(book.GetSheetName)));
                 foreach (ISheet sheet in book)
                 {
