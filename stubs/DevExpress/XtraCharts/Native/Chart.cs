@@ -92,10 +92,12 @@ namespace DevExpress.XtraCharts.Native
 
                 RectangleF area = new RectangleF(8, 8, Width - legend - 16, Height - 16);
                 // A 3D view's diagram zooms the plot about its centre and shears it by the
-                // perspective angle (0 to 90 degrees: up to half the height).
+                // perspective angle (0 to 90 degrees: up to half the height). An XY plot is drawn
+                // smaller at 100 %, leaving room for the largest zoom the pages set (170 %) and the
+                // steepest shear.
                 if (list.Count > 0 && list[0].ViewType.ToString().EndsWith("3D") && owner.Diagram is Diagram3D diagram3D)
                 {
-                    float zoom = diagram3D.ZoomPercent / 100f;
+                    float zoom = diagram3D.ZoomPercent / 100f * (pie ? 1 : area.Width / (1.7f * (area.Width + area.Height / 2)));
                     g.TranslateTransform(area.X + area.Width / 2, area.Y + area.Height / 2);
                     using (Matrix matrix = new Matrix(zoom, 0, zoom * diagram3D.PerspectiveAngle / 180f, zoom, 0, 0))
                         g.MultiplyTransform(matrix);
