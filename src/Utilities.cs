@@ -1,6 +1,8 @@
 using System;
+using System.Data;
 using System.Web;
 using System.Web.UI;
+using DevExpress.Web.ASPxGridView;
 
 namespace WebReports
 {
@@ -45,6 +47,23 @@ namespace WebReports
         public static string GenerateUniqueSessionID()
         {
             return (DateTime.Now.Ticks + randomGenerator.Next()).ToString();
+        }
+
+        /// <summary>
+        /// Shows the grid's footer with the sum of each of the table's columns; the first
+        /// column's footer shows "Total".
+        /// </summary>
+        public static void AddColumnTotals(ASPxGridView grid, DataTable table)
+        {
+            grid.Settings.ShowFooter = true;
+            foreach (DataColumn column in table.Columns)
+            {
+                ASPxSummaryItem item = new ASPxSummaryItem();
+                item.FieldName = column.ColumnName;
+                item.SummaryType = DevExpress.Data.SummaryItemType.Sum;
+                item.DisplayFormat = column.Ordinal == 0 ? "Total" : "n0";
+                grid.TotalSummary.Add(item);
+            }
         }
 
     }

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using WebReports.WebCommon;
 using RalbeTec.ILLiad.Reporting.DocumentDelivery;
-using DevExpress.Web.ASPxGridView;
 
 namespace WebReports.DocumentDelivery
 {
@@ -76,15 +75,7 @@ namespace WebReports.DocumentDelivery
 
                     // The first column follows the chosen grouping, so the table's columns are
                     // walked: the first footer shows "Total", the counts their sums.
-                    this.ASPxGridView1.Settings.ShowFooter = true;
-                    foreach (DataColumn column in report.ResultsTable.Columns)
-                    {
-                        ASPxSummaryItem item = new ASPxSummaryItem();
-                        item.FieldName = column.ColumnName;
-                        item.SummaryType = DevExpress.Data.SummaryItemType.Sum;
-                        item.DisplayFormat = column.Ordinal == 0 ? "Total" : "n0";
-                        this.ASPxGridView1.TotalSummary.Add(item);
-                    }
+                    Utilities.AddColumnTotals(this.ASPxGridView1, report.ResultsTable);
 
                     this.ASPxLabelTotalFinished.Text = "Total Finished: " + report.TotalFinished;
                     this.ASPxLabelTotalCancelled.Text = "Total Cancelled: " + report.TotalCancelled;

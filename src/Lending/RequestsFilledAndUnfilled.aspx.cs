@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using RalbeTec.ILLiad.Reporting.Lending;
-using DevExpress.Web.ASPxGridView;
 
 namespace WebReports.Lending
 {
@@ -75,15 +74,7 @@ namespace WebReports.Lending
 
           // The first column follows the chosen grouping, so the table's columns are
           // walked: the first footer shows "Total", the counts their sums.
-          this.ASPxGridView1.Settings.ShowFooter = true;
-          foreach (DataColumn column in report.ResultsTable.Columns)
-          {
-            ASPxSummaryItem item = new ASPxSummaryItem();
-            item.FieldName = column.ColumnName;
-            item.SummaryType = DevExpress.Data.SummaryItemType.Sum;
-            item.DisplayFormat = column.Ordinal == 0 ? "Total" : "n0";
-            this.ASPxGridView1.TotalSummary.Add(item);
-          }
+          Utilities.AddColumnTotals(this.ASPxGridView1, report.ResultsTable);
 
           this.ASPxLabelTotalFinished.Text = "Total Filled: " + report.TotalFinished;
           this.ASPxLabelTotalCancelled.Text = "Total Unfilled: " + report.TotalCancelled;
