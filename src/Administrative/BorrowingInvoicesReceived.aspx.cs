@@ -43,6 +43,7 @@ namespace WebReports.Administrative
         
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             // Registers the grid with the export control before Page_Load so the export buttons
             // can find it on any postback.
             ExportManagerControl1.AddGridView("Results Grid", ASPxGridView1);

@@ -92,6 +92,7 @@ namespace WebReports.Administrative
         
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             ExportManagerControl1.AddGridView("Finished Requests Table", ASPxGridViewFinished);
             ExportManagerControl1.AddGridView("Outstanding Requests Table", ASPxGridViewOutstanding);
             ExportManagerControl1.AddGridView("Completed Orders Table", ASPxGridViewCompleted);

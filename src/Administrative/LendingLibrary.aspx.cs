@@ -39,6 +39,7 @@ namespace WebReports.Administrative
         
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             ExportManagerControl1.AddGridView("Results Table", ASPxGridView1);
         }
         

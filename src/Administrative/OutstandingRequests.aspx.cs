@@ -53,6 +53,7 @@ namespace WebReports.Administrative
 
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             {
                 // Registers the grid before load so the export control knows it whatever the
                 // postback does.

@@ -36,6 +36,7 @@ namespace WebReports.Administrative
 
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             ExportManagerControl1.AddGridView("Results Table", ASPxGridView1);
         }
         

@@ -14,6 +14,7 @@ namespace WebReports.Borrowing
         #region Chart Methods
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             ChartOptionsControl1.AddChart(WebChartControlDistribution);
             ChartOptionsControl2.AddChart(WebChartControlCumulativePercentage);
             ExportManagerControl1.AddChart("Distribution Chart", WebChartControlDistribution);

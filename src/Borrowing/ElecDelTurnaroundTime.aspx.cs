@@ -142,6 +142,7 @@ namespace WebReports.Borrowing
 
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             // The tab control is hidden at first and starts on the first tab, so an empty report
             // does not show tabs.
             ASPxPageControl1.ActiveTabStyle.CssClass = "TabPageActiveTab";

@@ -54,6 +54,7 @@ namespace WebReports.Borrowing
 
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             // Both charts share one options control, so a chart setting there affects both of
             // them.
             ChartOptionsControl1.AddChart(WebChartControlArticles);

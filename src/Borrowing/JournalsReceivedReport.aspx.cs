@@ -45,6 +45,7 @@ namespace WebReports.Borrowing
 
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             // The grid is registered on every request so the export control always has it.
             ExportManagerControl1.AddGridView("Results Table", ASPxGridView1);
         }

@@ -43,6 +43,7 @@ namespace WebReports.Borrowing
         #endregion
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             // The grid is registered with the exporter on every request, because the control's
             // list is rebuilt each time.
             ExportManagerControl1.AddGridView("Most Requested Journals", ASPxGridView1);

@@ -21,6 +21,7 @@ namespace WebReports.Borrowing
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             ExportManagerControl1.AddGridView("Results Table", ASPxGridView1);
         }
 

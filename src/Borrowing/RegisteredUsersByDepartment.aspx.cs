@@ -24,6 +24,7 @@ namespace WebReports.Borrowing
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             if (DevExpress.XtraCharts.Web.WebChartControl.ProcessImageRequest(this))
                 return;
             ExportManagerControl1.AddGridView("Results Table", ASPxGridView1);

@@ -23,6 +23,7 @@ namespace WebReports.Borrowing
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             ChartOptionsControl1.AddChart(WebChartControl1);
 
             ExportManagerControl1.AddChart("Requests By Day Chart", WebChartControl1);

@@ -46,6 +46,7 @@ namespace WebReports.Borrowing
 
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             ExportManagerControl1.AddGridView("Results Table", ASPxGridView1);
         }
 

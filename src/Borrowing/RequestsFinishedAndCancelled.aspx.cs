@@ -23,6 +23,7 @@ namespace WebReports.Borrowing
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             this.ChartOptionsControl1.AddChart(this.WebChartControlFinished);
             this.ChartOptionsControl1.AddChart(this.WebChartControlCancelled);
 

@@ -51,6 +51,7 @@ namespace WebReports.Borrowing
 
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             // Registration happens on every request, because these control lists are set up again
             // each time the page is built.
             ChartOptionsControl1.AddChart(WebChartControl1);

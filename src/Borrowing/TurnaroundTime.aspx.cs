@@ -202,6 +202,7 @@ namespace WebReports.Borrowing
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             this.ASPxPageControl1.ActiveTabStyle.CssClass = "TabPageActiveTab";
             this.ASPxPageControl1.ActiveTabIndex = 0;
             // The tabs stay hidden until a report has produced data to show.

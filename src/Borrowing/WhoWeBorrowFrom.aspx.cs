@@ -62,6 +62,7 @@ namespace WebReports.Borrowing
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             
             ExportManagerControl1.AddGridView("Results Table", ASPxGridView1);
         }

@@ -137,6 +137,7 @@ namespace WebReports.CustomControls
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             Pie3DCheckEditShowLabel.Checked = this.defaultLabelSetting;
             LineCheckEditShowLabels.Checked = this.defaultLabelSetting;
             BarCheckEditShowLabels.Checked = this.defaultLabelSetting;

@@ -2322,6 +2322,7 @@ namespace WebReports.CustomControls
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             // Clears the rows first so that a repeated Init cannot stack a second copy of every
             // row onto the table.
             ParametersTable.Rows.Clear();

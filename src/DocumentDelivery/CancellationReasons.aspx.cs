@@ -44,6 +44,7 @@ namespace WebReports.DocumentDelivery
         #region Page Methods
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             // Registered in OnInit so the export control knows about the grid before any postback
             // event asks it to export.
             this.ExportManagerControl1.AddGridView("Results Table", this.ASPxGridView1);

@@ -73,6 +73,7 @@ namespace WebReports.DocumentDelivery
 
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             this.ASPxPageControl1.ActiveTabStyle.CssClass = "TabPageActiveTab";
             // Kept hidden until a report has been built.
             this.ASPxPageControl1.Visible = false;

@@ -48,6 +48,7 @@ namespace WebReports.DocumentDelivery
 
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             // Both charts are registered with the options control, so one set of options applies
             // to the articles and the loans charts alike.
             this.ChartOptionsControl1.AddChart(this.WebChartControlArticles);

@@ -40,6 +40,7 @@ namespace WebReports.DocumentDelivery
         #region Page Methods
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             this.ExportManagerControl1.AddGridView("Results Table", this.ASPxGridView1);
         }
         protected void Page_Load(object sender, EventArgs e)

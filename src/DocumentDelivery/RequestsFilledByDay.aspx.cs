@@ -43,6 +43,7 @@ namespace WebReports.DocumentDelivery
         #region Page Methods
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             this.ChartOptionsControl1.AddChart(this.WebChartControl1);
             this.ExportManagerControl1.AddGridView("Results Table", this.ASPxGridView1);
             this.ExportManagerControl1.AddChart("Chart", this.WebChartControl1);

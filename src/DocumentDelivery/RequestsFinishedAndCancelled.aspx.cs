@@ -42,6 +42,7 @@ namespace WebReports.DocumentDelivery
         #region Page Methods
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             // Both charts are registered so chart options apply to each of them.
             this.ChartOptionsControl1.AddChart(this.WebChartControlFinished);
             this.ChartOptionsControl1.AddChart(this.WebChartControlCancelled);

@@ -117,6 +117,7 @@ namespace WebReports.DocumentDelivery
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             this.ASPxPageControl1.ActiveTabStyle.CssClass = "TabPageActiveTab";
             // The tab control starts hidden on every request.
             this.ASPxPageControl1.Visible = false;

@@ -32,6 +32,7 @@ namespace WebReports.Lending
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             this.ChartOptionsControl1.AddChart(this.WebChartControlArticles);
             this.ChartOptionsControl1.AddChart(this.WebChartControlLoans);
 

@@ -32,6 +32,7 @@ namespace WebReports.Lending
 
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             // Exports
             this.ExportManagerControl1.AddGridView("Results Table", this.ASPxGridView1);
         }

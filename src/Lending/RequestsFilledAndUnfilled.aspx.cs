@@ -35,6 +35,7 @@ namespace WebReports.Lending
 
     protected override void OnInit(EventArgs e)
     {
+      base.OnInit(e);
       // Add the charts and grids for this report to the ChartOptionsControl.
       this.ChartOptionsControl1.AddChart(this.WebChartControlFilled);
       // Both charts are registered in OnInit so the controls know them before any postback events

@@ -29,6 +29,7 @@ namespace WebReports.Lending
 
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             this.ChartOptionsControl1.AddChart(this.WebChartControl1);
 
             // Exports

@@ -48,6 +48,7 @@ namespace WebReports.Lending
 
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             ExportManagerControl1.AddGridView("Results Table", ASPxGridView1);
         }
 

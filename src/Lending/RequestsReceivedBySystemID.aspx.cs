@@ -34,6 +34,7 @@ namespace WebReports.Lending
 
     protected override void OnInit(EventArgs e)
     {
+      base.OnInit(e);
       // Add the charts and grids for this report to the ChartOptionsControl.
       this.ChartOptionsControl1.AddChart(this.WebChartControl1);
 

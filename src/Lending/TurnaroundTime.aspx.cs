@@ -108,6 +108,7 @@ namespace WebReports.Lending
     
     protected override void OnInit(EventArgs e)
     {
+      base.OnInit(e);
       this.ASPxPageControl1.ActiveTabStyle.CssClass = "TabPageActiveTab";
       // The tab control stays hidden until a report has been produced.
       this.ASPxPageControl1.Visible = false;

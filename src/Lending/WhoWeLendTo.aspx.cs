@@ -31,6 +31,7 @@ namespace WebReports.Lending
 
     protected override void OnInit(EventArgs e)
     {
+      base.OnInit(e);
       // Add the charts and grids for this report to the ExportManagerControl.
       this.ExportManagerControl1.AddGridView("Results Table", this.ASPxGridView1);
     }
