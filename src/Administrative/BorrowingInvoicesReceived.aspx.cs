@@ -69,6 +69,9 @@ namespace WebReports.Administrative
                     this.ResultsTableDS = output.ResultsTable;
 
                     ASPxGridView1.Settings.ShowFooter = true;
+                    // The grid keeps its summaries in view state: a rebuild starts them afresh.
+                    ASPxGridView1.TotalSummary.Clear();
+                    ASPxGridView1.GroupSummary.Clear();
 
                     // Both the footer and the group footers get currency sums for the two money
                     // columns, so each item is added to both collections.

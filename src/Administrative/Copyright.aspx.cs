@@ -149,6 +149,13 @@ namespace WebReports.Administrative
                     ASPxGridViewFinished.Settings.ShowFooter = true;
                     ASPxGridViewOutstanding.Settings.ShowFooter = true;
                     ASPxGridViewCompleted.Settings.ShowFooter = true;
+                    // The grids keep their summaries in view state: a rebuild starts them afresh.
+                    ASPxGridViewFinished.TotalSummary.Clear();
+                    ASPxGridViewFinished.GroupSummary.Clear();
+                    ASPxGridViewOutstanding.TotalSummary.Clear();
+                    ASPxGridViewOutstanding.GroupSummary.Clear();
+                    ASPxGridViewCompleted.TotalSummary.Clear();
+                    ASPxGridViewCompleted.GroupSummary.Clear();
 
                     // A currency sum of Total Fees goes in both the footer and the group footers
                     // of all three grids.

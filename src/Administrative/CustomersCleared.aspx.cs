@@ -69,6 +69,8 @@ namespace WebReports.Administrative
                     item.FieldName                  = "Cleared";
                     item.SummaryType                = DevExpress.Data.SummaryItemType.Count;
                     item.DisplayFormat              = "Count: {0}";
+                    // The grid keeps its summaries in view state: a rebuild starts them afresh.
+                    ASPxGridView1.GroupSummary.Clear();
                     ASPxGridView1.GroupSummary.Add(item);
                     ASPxGridView1.Visible           = true;
 

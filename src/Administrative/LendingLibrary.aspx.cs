@@ -82,6 +82,8 @@ namespace WebReports.Administrative
                     item.FieldName         = "Transaction Number";
                     item.SummaryType       = DevExpress.Data.SummaryItemType.Count;
                     item.DisplayFormat     = "Count: {0}";
+                    // The grid keeps its summaries in view state: a rebuild starts them afresh.
+                    ASPxGridView1.GroupSummary.Clear();
                     ASPxGridView1.GroupSummary.Add(item);
                     // Makes the grid visible only once a report has been generated.
                     ASPxGridView1.Visible  = true;

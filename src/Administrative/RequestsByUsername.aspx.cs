@@ -73,6 +73,9 @@ namespace WebReports.Administrative
 
                     // The footer must be shown for the total summary items below to appear.
                     ASPxGridView1.Settings.ShowFooter = true;
+                    // The grid keeps its summaries in view state: a rebuild starts them afresh.
+                    ASPxGridView1.TotalSummary.Clear();
+                    ASPxGridView1.GroupSummary.Clear();
 
                     // The same three sum items go into both the total and group summaries, so
                     // grand totals and per-group totals stay in step.

@@ -62,6 +62,8 @@ namespace WebReports.Administrative
                     // The staff columns follow the data, so binding first makes them for the loop.
                     ASPxGridView1.DataSource = ResultsTableDS;
                     ASPxGridView1.DataBind();
+                    // The grid keeps its summaries in view state: a rebuild starts them afresh.
+                    ASPxGridView1.TotalSummary.Clear();
                     // Every column except Status gets a whole-number footer sum, so all other
                     // columns are expected to hold numbers.
                     foreach (GridViewDataTextColumn column in ASPxGridView1.Columns)

@@ -206,6 +206,8 @@ namespace WebReports.Borrowing
                     foreach (ASPxGridView grid in new[] { ASPxGridViewArticlesBasic, ASPxGridViewOverallManual })
                     {
                         grid.Settings.ShowFooter = true;
+                        // The grid keeps its summaries in view state: a rebuild starts them afresh.
+                        grid.TotalSummary.Clear();
                         grid.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Step", SummaryType = SummaryItemType.Sum, DisplayFormat = "Total" });
                         grid.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Average Days", SummaryType = SummaryItemType.Sum, DisplayFormat = "n2" });
                     }

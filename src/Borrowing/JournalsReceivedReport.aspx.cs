@@ -84,6 +84,8 @@ namespace WebReports.Borrowing
                     summaryItem.FieldName = "Number of Requests";
                     summaryItem.SummaryType = DevExpress.Data.SummaryItemType.Count;
                     summaryItem.DisplayFormat = "Count: {0}";
+                    // The grid keeps its summaries in view state: a rebuild starts them afresh.
+                    ASPxGridView1.GroupSummary.Clear();
                     ASPxGridView1.GroupSummary.Add(summaryItem);
 
                     // Marks the report as built so export postbacks only rebind the stored table.

@@ -189,6 +189,8 @@ namespace WebReports.Borrowing
                     // ASPxGridView1_CustomSummaryCalculate takes from ColumnTotals.
                     ColumnTotals = new Dictionary<string, int>();
                     ASPxGridView1.Settings.ShowFooter = true;
+                    // The grid keeps its summaries in view state: a rebuild starts them afresh.
+                    ASPxGridView1.TotalSummary.Clear();
                     foreach (DataColumn column in report.ResultsTable.Columns)
                     {
                         if (column.ColumnName != "Department")

@@ -100,6 +100,8 @@ namespace WebReports.Borrowing
                     ResultsTableDS = report.ResultsTable;
 
                     ASPxGridView1.Settings.ShowFooter = true;
+                    // The grid keeps its summaries in view state: a rebuild starts them afresh.
+                    ASPxGridView1.TotalSummary.Clear();
 
                     // Adds a Sum footer item per column; the Date column uses "Total" as its
                     // display format, giving a label instead of a number.

@@ -64,6 +64,8 @@ namespace WebReports.Borrowing
                     RequestsByDepartmentReport report = BorrowingReports.GenerateRequestsByDepartmentReport(request);
                     ResultsTableDS = report.ResultsTable;
                     ASPxGridView1.Settings.ShowFooter = true;
+                    // The grid keeps its summaries in view state: a rebuild starts them afresh.
+                    ASPxGridView1.TotalSummary.Clear();
                     
                     // Adds one Sum footer item per column; the Department column gets the fixed
                     // text "Total" as its display format so the footer shows a label there.

@@ -70,6 +70,8 @@ namespace WebReports.Borrowing
                     ASPxGridView1.DataSource = ResultsTableDS;
                     ASPxGridView1.DataBind();
 
+                    // The grid keeps its summaries in view state: a rebuild starts them afresh.
+                    ASPxGridView1.TotalSummary.Clear();
                     // Adds one Sum footer item per column; Department uses "Total" as its display
                     // format so the footer shows a label instead of a number.
                     foreach (GridViewDataTextColumn column in ASPxGridView1.Columns)

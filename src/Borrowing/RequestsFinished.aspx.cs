@@ -68,6 +68,9 @@ namespace WebReports.Borrowing
                     ResultsTableDS = report.ResultsTable;
 
                     ASPxGridView1.Settings.ShowFooter = true;
+                    // The grid keeps its summaries in view state: a rebuild starts them afresh.
+                    ASPxGridView1.TotalSummary.Clear();
+                    ASPxGridView1.GroupSummary.Clear();
                     // Total footer sums the Number column over all rows.
                     ASPxSummaryItem gridSumSummary = new ASPxSummaryItem();
                     gridSumSummary.FieldName = "Number";

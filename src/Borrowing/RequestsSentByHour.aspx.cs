@@ -92,6 +92,9 @@ namespace WebReports.Borrowing
                     // rebind this same data.
                     ResultsTableDS = report.ResultsTable;
 
+                    // The grid keeps its summaries in view state: a rebuild starts them afresh.
+                    ASPxGridView1.TotalSummary.Clear();
+                    ASPxGridView1.GroupSummary.Clear();
                     //Add the footers
                     foreach (GridViewDataTextColumn column in ASPxGridView1.Columns)
                     {

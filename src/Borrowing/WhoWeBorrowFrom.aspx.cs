@@ -93,7 +93,10 @@ namespace WebReports.Borrowing
                     ASPxGridView1.Settings.ShowFooter = true;
 
                     // The summary items are added only when the report is rebuilt. A rebuild while
-                    // ViewState still holds reportCreated appends another copy of each summary.
+                    // ViewState still holds reportCreated would append another copy of each
+                    // summary, so both collections are cleared first.
+                    ASPxGridView1.TotalSummary.Clear();
+                    ASPxGridView1.GroupSummary.Clear();
                     ASPxSummaryItem totalAsrr1 = new ASPxSummaryItem();
                     totalAsrr1.FieldName = "Requests Filled";
                     totalAsrr1.SummaryType = SummaryItemType.Sum;

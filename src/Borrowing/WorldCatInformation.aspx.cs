@@ -68,6 +68,8 @@ namespace WebReports.Borrowing
                     item.FieldName         = "Transaction Number";
                     item.SummaryType       = DevExpress.Data.SummaryItemType.Count;
                     item.DisplayFormat     = "Count: {0}";
+                    // The grid keeps its summaries in view state: a rebuild starts them afresh.
+                    ASPxGridView1.GroupSummary.Clear();
                     ASPxGridView1.GroupSummary.Add(item);
                     ASPxGridView1.Visible  = true;
 

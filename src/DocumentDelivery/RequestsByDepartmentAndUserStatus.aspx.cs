@@ -70,6 +70,8 @@ namespace WebReports.DocumentDelivery
                     ASPxGridView1.DataSource = ResultsTableDS;
                     ASPxGridView1.DataBind();
 
+                    // The grid keeps its summaries in view state: a rebuild starts them afresh.
+                    ASPxGridView1.TotalSummary.Clear();
                     // The cast assumes every column in the grid is a text data column; any other
                     // column type throws here.
                     foreach (GridViewDataTextColumn col in ASPxGridView1.Columns)

@@ -98,6 +98,8 @@ namespace WebReports.DocumentDelivery
 
                     // The footer must be turned on or the totals are not shown.
                     ASPxGridView1.Settings.ShowFooter = true;
+                    // The grid keeps its summaries in view state: a rebuild starts them afresh.
+                    ASPxGridView1.TotalSummary.Clear();
 
                     // The cast assumes every grid column is a text data column; any other type
                     // throws.

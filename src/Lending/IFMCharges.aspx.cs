@@ -57,6 +57,9 @@ namespace WebReports.Lending
 
                     // Add group and total summaries
                     ASPxGridView1.Settings.ShowFooter = true;
+                    // The grid keeps its summaries in view state: a rebuild starts them afresh.
+                    ASPxGridView1.TotalSummary.Clear();
+                    ASPxGridView1.GroupSummary.Clear();
 
                     // The same Sum item is added to both the total and group summaries, shown in
                     // the group footer under the IFM Cost column.

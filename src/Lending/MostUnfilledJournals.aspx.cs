@@ -60,6 +60,9 @@ namespace WebReports.Lending
 
                     // Add group and total summaries
                     ASPxGridView1.Settings.ShowFooter = true;
+                    // The grid keeps its summaries in view state: a rebuild starts them afresh.
+                    ASPxGridView1.TotalSummary.Clear();
+                    ASPxGridView1.GroupSummary.Clear();
 
                     ASPxSummaryItem totalSummary = new ASPxSummaryItem();
                     // This must match the column name in the report's ResultsTable, or no summary

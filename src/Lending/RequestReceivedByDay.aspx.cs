@@ -106,6 +106,8 @@ namespace WebReports.Lending
 
           // add totals
           this.ASPxGridView1.Settings.ShowFooter = true;
+          // The grid keeps its summaries in view state: a rebuild starts them afresh.
+          this.ASPxGridView1.TotalSummary.Clear();
           foreach (DevExpress.Web.ASPxGridView.GridViewDataTextColumn col in this.ASPxGridView1.Columns)
           {
             // Every column except Date is summed in the footer; the Date column instead shows the

@@ -92,6 +92,8 @@ namespace WebReports.Lending
 
                     // Add total summaries
                     ASPxGridView1.Settings.ShowFooter = true;
+                    // The grid keeps its summaries in view state: a rebuild starts them afresh.
+                    ASPxGridView1.TotalSummary.Clear();
 
                     // Every grid column is cast to GridViewDataTextColumn, so any other column
                     // type added to the grid would make this loop throw.

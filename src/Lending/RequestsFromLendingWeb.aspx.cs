@@ -71,6 +71,8 @@ namespace WebReports.Lending
                     gridSummSummary.FieldName = "Transaction Number";
                     gridSummSummary.SummaryType = DevExpress.Data.SummaryItemType.Count;
                     gridSummSummary.DisplayFormat = "Count: {0}";
+                    // The grid keeps its summaries in view state: a rebuild starts them afresh.
+                    ASPxGridView1.GroupSummary.Clear();
                     ASPxGridView1.GroupSummary.Add(gridSummSummary);
 
                     ASPxGridView1.Visible = true;

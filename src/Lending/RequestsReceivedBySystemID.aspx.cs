@@ -91,6 +91,8 @@ namespace WebReports.Lending
 
           // add totals
           this.ASPxGridView1.Settings.ShowFooter = true;
+          // The grid keeps its summaries in view state: a rebuild starts them afresh.
+          this.ASPxGridView1.TotalSummary.Clear();
           foreach (DevExpress.Web.ASPxGridView.GridViewDataTextColumn col in this.ASPxGridView1.Columns)
           {
             // All columns except System ID are summed; the System ID footer shows the caption

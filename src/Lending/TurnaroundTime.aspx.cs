@@ -174,6 +174,8 @@ namespace WebReports.Lending
           foreach (ASPxGridView grid in new[] { this.ASPxGridViewArticlesBasic, this.ASPxGridViewLoansBasic, this.ASPxGridViewOverallBasic })
           {
             grid.Settings.ShowFooter = true;
+            // The grid keeps its summaries in view state: a rebuild starts them afresh.
+            grid.TotalSummary.Clear();
             grid.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Step", SummaryType = SummaryItemType.Sum, DisplayFormat = "Total" });
             grid.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Average Days", SummaryType = SummaryItemType.Sum, DisplayFormat = "n2" });
           }

@@ -63,6 +63,9 @@ namespace WebReports.Lending
 
           // add totals
           this.ASPxGridView1.Settings.ShowFooter = true;
+          // The grid keeps its summaries in view state: a rebuild starts them afresh.
+          this.ASPxGridView1.TotalSummary.Clear();
+          this.ASPxGridView1.GroupSummary.Clear();
           // filled summary
           DevExpress.Web.ASPxGridView.ASPxSummaryItem dx = new DevExpress.Web.ASPxGridView.ASPxSummaryItem();
           // Footer total of filled requests across all rows.
