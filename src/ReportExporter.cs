@@ -125,8 +125,10 @@ namespace WebReports
                 controlToExport.Width = 800;
                 controlToExport.Height = 500;
 
-                // Written as PNG into the same stream that is read back below for size and bytes.
+                // Written as PNG into the same stream that is read back below for size and bytes,
+                // from its start.
                 chartToExport.Chart.ExportToImage(stream, ImageFormat.Png);
+                stream.Position = 0;
 
                 IWorksheet addedSheet = workbookInProgress.Worksheets.Add();
                 addedSheet.Name = workSheetName;
@@ -202,6 +204,7 @@ namespace WebReports
                 // added.
                 addedSheet = sharedWorkbook.Worksheets[0].CopyAfter(workbookInProgress.Worksheets[workbookInProgress.Worksheets.Count-1]);
                 addedSheet.Name = workSheetName;
+                sharedWorkbook.Close();
                 return true;
             }
         }
@@ -350,7 +353,13 @@ namespace WebReports
                 //We'll loop through our grids and add them to a Worksheet
                 foreach (string sheetName in gridDictionary.Keys)
                 {
-                    // A new stream per grid; only the last one is closed in finally.
+                    // A new stream per grid; only the last one is closed in finally. The copy
+                    // opened for the previous grid is closed here, the last one in finally.
+                    if (sharedWorkbook != null)
+                    {
+                        sharedWorkbook.Close();
+                        sharedWorkbook = null;
+                    }
                     excelGridStream = new MemoryStream();
                     //Export the grid from the server to MemoryStream
                     Exporter.GridViewID = gridDictionary[sheetName].ID;
@@ -370,18 +379,20 @@ namespace WebReports
             }
             catch (Exception ex)
             {
-                // On failure the workbook is closed and only logged, then still saved below.
+                // On failure the workbook is closed and the error logged and passed on, so no
+                // broken workbook is sent.
                 if (workbookInProgress != null)
                 {
                     workbookInProgress.Close();
                 }
                 log.Error(string.Format("Could not export {0}", uniqueFileName), ex);
+                throw;
             }
             finally
             {
                 if (sharedWorkbook != null)
                 {
-                    // Only the last opened copy is closed here.
+                    // The last opened copy is closed here.
                     sharedWorkbook.Close();
                 }
                 if (excelGridStream != null)

@@ -42,11 +42,15 @@ namespace WebReports
         static Random randomGenerator = new Random();
         /// <summary>
         /// Tick count plus a random int, so two calls within one tick still tend to differ;
-        /// uniqueness is likely, not guaranteed.
+        /// uniqueness is likely, not guaranteed. The generator is shared by all requests, so it is
+        /// used by one at a time.
         /// </summary>
         public static string GenerateUniqueSessionID()
         {
-            return (DateTime.Now.Ticks + randomGenerator.Next()).ToString();
+            lock (randomGenerator)
+            {
+                return (DateTime.Now.Ticks + randomGenerator.Next()).ToString();
+            }
         }
 
         /// <summary>
@@ -56,6 +60,8 @@ namespace WebReports
         public static void AddColumnTotals(ASPxGridView grid, DataTable table)
         {
             grid.Settings.ShowFooter = true;
+            // The grid keeps its summaries in view state: a rebuild starts them afresh.
+            grid.TotalSummary.Clear();
             foreach (DataColumn column in table.Columns)
             {
                 ASPxSummaryItem item = new ASPxSummaryItem();

@@ -409,8 +409,7 @@ namespace WebReports.CustomControls
                 for (int i = 0; i < chart.Series.Count; i++)
                 {
                     PointSeriesLabel label = (PointSeriesLabel)chart.Series[i].Label;
-                    label.Angle = angle;
-                    if (i == 2) angle = -angle;
+                    label.Angle = i > 2 ? -angle : angle;
                 }  // for 
             }
         }

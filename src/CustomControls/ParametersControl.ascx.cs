@@ -369,8 +369,8 @@ namespace WebReports.CustomControls
                 {
                     row = resultParameterTable.NewRow();
                     // The multi-value summaries join their entries with "<br />". Replacing it
-                    // here turns "Main<br />Branch" into "Main and/or Branch" for the exported
-                    // text.
+                    // here and in the value cell turns "Main<br />Branch" into "Main and/or
+                    // Branch" for the exported text.
                     htmlText = ResultsParameterTable.Rows[i].Cells[0].Text.Replace("<br />", " and/or ");
                     colNameBeginIndex = htmlText.IndexOf("<b>") + 3;
                     colNameEndIndex = htmlText.IndexOf("</b>", colNameBeginIndex);
@@ -381,7 +381,7 @@ namespace WebReports.CustomControls
                     // throw, so their value is left empty.
                     if (ResultsParameterTable.Rows[i].Cells[0].ColumnSpan < 2)
                     {
-                        row[1] = ResultsParameterTable.Rows[i].Cells[1].Text;
+                        row[1] = ResultsParameterTable.Rows[i].Cells[1].Text.Replace("<br />", " and/or ");
                     }
                     else
                     {
@@ -717,7 +717,7 @@ namespace WebReports.CustomControls
 
                 cell = new System.Web.UI.WebControls.TableCell();
                 cell.CssClass = "field";
-                dateEditGenericDate.ID = "dateEditEnd";
+                dateEditGenericDate.ID = "dateEditGenericDate";
                 dateEditGenericDate.AutoPostBack = false;
                 dateEditGenericDate.Date = DateTime.Now;
                 cell.Controls.Add(dateEditGenericDate);
@@ -1719,12 +1719,12 @@ namespace WebReports.CustomControls
         private void generateButton_Click(object sender, EventArgs e)
         {
             // Both dates are cached only when a begin date is present, and the end date is cached
-            // alongside it. This keeps the pair stored together, so the cached begin and end
-            // always come from the same submission.
+            // alongside it (none when the report asks for no end date). This keeps the pair stored
+            // together, so the cached begin and end always come from the same submission.
             if (dateEditBegin.Value != null)
             {
                 CachedBeginDate = dateEditBegin.Date;
-                CachedEndDate = dateEditEnd.Date;
+                CachedEndDate = AskEndDate ? dateEditEnd.Date : (DateTime?)null;
             }
         }
         #endregion
@@ -1795,7 +1795,7 @@ namespace WebReports.CustomControls
                 TableRow tableRow = new System.Web.UI.WebControls.TableRow();
                 TableCell cell = new System.Web.UI.WebControls.TableCell();
                 cell.CssClass = "field";
-                cell.Text = "<span class=\"field\"><span title=\"The date for which the report should be run. \"><b>End Date</b></span></span>";
+                cell.Text = "<span class=\"field\"><span title=\"The date for which the report should be run. \"><b>Date</b></span></span>";
                 tableRow.Cells.Add(cell);
 
                 cell = new System.Web.UI.WebControls.TableCell();
