@@ -79,8 +79,8 @@ namespace WebReports.Administrative
 
                     // The same three sum items go into both the total and group summaries, so
                     // grand totals and per-group totals stay in step.
-                    List<ASPxSummaryItemCollection> fecSummaries = new List<ASPxSummaryItemCollection>{ASPxGridView1.TotalSummary, ASPxGridView1.GroupSummary};
-                    fecSummaries.ForEach(delegate(ASPxSummaryItemCollection collection)
+                    List<ASPxSummaryItemCollection> summaryCollections = new List<ASPxSummaryItemCollection>{ASPxGridView1.TotalSummary, ASPxGridView1.GroupSummary};
+                    summaryCollections.ForEach(delegate(ASPxSummaryItemCollection collection)
                     { 
                         collection.Add(new ASPxSummaryItem
                         {

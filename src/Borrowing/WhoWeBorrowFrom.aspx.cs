@@ -97,29 +97,29 @@ namespace WebReports.Borrowing
                     // summary, so both collections are cleared first.
                     ASPxGridView1.TotalSummary.Clear();
                     ASPxGridView1.GroupSummary.Clear();
-                    ASPxSummaryItem totalAsrr1 = new ASPxSummaryItem();
-                    totalAsrr1.FieldName = "Requests Filled";
-                    totalAsrr1.SummaryType = SummaryItemType.Sum;
-                    totalAsrr1.DisplayFormat = "Total: {0}";
+                    ASPxSummaryItem totalSummary = new ASPxSummaryItem();
+                    totalSummary.FieldName = "Requests Filled";
+                    totalSummary.SummaryType = SummaryItemType.Sum;
+                    totalSummary.DisplayFormat = "Total: {0}";
 
-                    ASPxGridView1.TotalSummary.Add(totalAsrr1);
+                    ASPxGridView1.TotalSummary.Add(totalSummary);
 
-                    ASPxSummaryItem totalAsrr2 = new ASPxSummaryItem();
-                    totalAsrr2.FieldName = "Requests Filled";
-                    totalAsrr2.SummaryType = SummaryItemType.Sum;
-                    totalAsrr2.DisplayFormat = "Total: {0}";
+                    ASPxSummaryItem groupSummary = new ASPxSummaryItem();
+                    groupSummary.FieldName = "Requests Filled";
+                    groupSummary.SummaryType = SummaryItemType.Sum;
+                    groupSummary.DisplayFormat = "Total: {0}";
 
                     // Each group gets two summaries on the same column: the sum of filled requests
                     // and the count of its rows. For example, a group of three rows holding 2, 5
                     // and 1 shows Total: 8 and Count: 3.
-                    ASPxGridView1.GroupSummary.Add(totalAsrr2);
+                    ASPxGridView1.GroupSummary.Add(groupSummary);
 
-                    totalAsrr2 = new ASPxSummaryItem();
-                    totalAsrr2.FieldName = "Requests Filled";
-                    totalAsrr2.SummaryType = SummaryItemType.Count;
-                    totalAsrr2.DisplayFormat = "Count: {0}";
+                    groupSummary = new ASPxSummaryItem();
+                    groupSummary.FieldName = "Requests Filled";
+                    groupSummary.SummaryType = SummaryItemType.Count;
+                    groupSummary.DisplayFormat = "Count: {0}";
 
-                    ASPxGridView1.GroupSummary.Add(totalAsrr2);
+                    ASPxGridView1.GroupSummary.Add(groupSummary);
 
                     this.ASPxGridView1.Visible = true;
                     this.ViewState["reportCreated"] = true;

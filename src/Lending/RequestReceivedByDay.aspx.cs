@@ -59,50 +59,50 @@ namespace WebReports.Lending
 
           // Regenerates when either the flag is missing or the session table was lost, so an
           // expired session rebuilds the report instead of showing an empty grid.
-          RequestsReceivedByDayRequest req = new RequestsReceivedByDayRequest();
-          req.BeginDate = parametersControl.BeginDate;
-          req.EndDate = parametersControl.EndDate;
-          req.Sites = parametersControl.Sites;
-          req.Groups = parametersControl.Groups;
+          RequestsReceivedByDayRequest request = new RequestsReceivedByDayRequest();
+          request.BeginDate = parametersControl.BeginDate;
+          request.EndDate = parametersControl.EndDate;
+          request.Sites = parametersControl.Sites;
+          request.Groups = parametersControl.Groups;
 
 
-          RequestsReceivedByDayReport resp = LendingReports.GenerateRequestsReceivedByDayReport(req);
+          RequestsReceivedByDayReport report = LendingReports.GenerateRequestsReceivedByDayReport(request);
           
           // Set the chart Series types
-          resp.ArticleSeries.ChangeView(ViewType.Line);
-          resp.LoanSeries.ChangeView(ViewType.Line);
+          report.ArticleSeries.ChangeView(ViewType.Line);
+          report.LoanSeries.ChangeView(ViewType.Line);
           
           
           // Sets the chart value and argument scale types
-          resp.ArticleSeries.ValueScaleType = ScaleType.Numerical;
+          report.ArticleSeries.ValueScaleType = ScaleType.Numerical;
           // DateTime arguments let the axis range below be set directly from the requested begin
           // and end dates.
-          resp.ArticleSeries.ArgumentScaleType = ScaleType.DateTime;
-          resp.LoanSeries.ValueScaleType = ScaleType.Numerical;
-          resp.LoanSeries.ArgumentScaleType = ScaleType.DateTime;
+          report.ArticleSeries.ArgumentScaleType = ScaleType.DateTime;
+          report.LoanSeries.ValueScaleType = ScaleType.Numerical;
+          report.LoanSeries.ArgumentScaleType = ScaleType.DateTime;
 
-          resp.ArticleSeries.Label.Visible = false;
+          report.ArticleSeries.Label.Visible = false;
           // Labels and markers are hidden because a daily line can have many points and they would
           // crowd the chart.
-          resp.LoanSeries.Label.Visible = false;
-          ((LineSeriesView)resp.ArticleSeries.View).LineMarkerOptions.Visible = false;
-          ((LineSeriesView)resp.LoanSeries.View).LineMarkerOptions.Visible = false;
+          report.LoanSeries.Label.Visible = false;
+          ((LineSeriesView)report.ArticleSeries.View).LineMarkerOptions.Visible = false;
+          ((LineSeriesView)report.LoanSeries.View).LineMarkerOptions.Visible = false;
 
           // assign all series to the chart
           this.WebChartControl1.Series.Clear();
-          this.WebChartControl1.Series.Add(resp.ArticleSeries);
+          this.WebChartControl1.Series.Add(report.ArticleSeries);
           // Series are cleared first so a regenerated report does not stack on top of the previous
           // series.
-          this.WebChartControl1.Series.Add(resp.LoanSeries);
+          this.WebChartControl1.Series.Add(report.LoanSeries);
 
           // Format the x-axis points
           ((XYDiagram)WebChartControl1.Diagram).AxisX.Range.SideMarginsEnabled = false;
-          ((XYDiagram)WebChartControl1.Diagram).AxisX.Range.MinValue = req.BeginDate;
-          ((XYDiagram)WebChartControl1.Diagram).AxisX.Range.MaxValue = req.EndDate;
+          ((XYDiagram)WebChartControl1.Diagram).AxisX.Range.MinValue = request.BeginDate;
+          ((XYDiagram)WebChartControl1.Diagram).AxisX.Range.MaxValue = request.EndDate;
 
           // Stored in session so later postbacks (paging, sorting, export) can rebind without
           // querying again.
-          ResultsTableDS = resp.ResultsTable;
+          ResultsTableDS = report.ResultsTable;
 
           // add totals
           this.ASPxGridView1.Settings.ShowFooter = true;
@@ -115,20 +115,20 @@ namespace WebReports.Lending
             if (col.FieldName != "Date")
             {
               // this is done differently than regular totals, because the column has no cag.
-              DevExpress.Web.ASPxGridView.ASPxSummaryItem dx = new DevExpress.Web.ASPxGridView.ASPxSummaryItem();
-              dx.FieldName = col.FieldName;
-              dx.SummaryType = DevExpress.Data.SummaryItemType.Sum;
-              dx.DisplayFormat = "n0";
-              ASPxGridView1.TotalSummary.Add(dx);
+              DevExpress.Web.ASPxGridView.ASPxSummaryItem totalSummary = new DevExpress.Web.ASPxGridView.ASPxSummaryItem();
+              totalSummary.FieldName = col.FieldName;
+              totalSummary.SummaryType = DevExpress.Data.SummaryItemType.Sum;
+              totalSummary.DisplayFormat = "n0";
+              ASPxGridView1.TotalSummary.Add(totalSummary);
             }
             else
             {
               // this is done differently than regular totals, because the column has no cag.
-              DevExpress.Web.ASPxGridView.ASPxSummaryItem dx = new DevExpress.Web.ASPxGridView.ASPxSummaryItem();
-              dx.FieldName = col.FieldName;
-              dx.SummaryType = DevExpress.Data.SummaryItemType.Sum;
-              dx.DisplayFormat = "Total";
-              ASPxGridView1.TotalSummary.Add(dx);
+              DevExpress.Web.ASPxGridView.ASPxSummaryItem totalSummary = new DevExpress.Web.ASPxGridView.ASPxSummaryItem();
+              totalSummary.FieldName = col.FieldName;
+              totalSummary.SummaryType = DevExpress.Data.SummaryItemType.Sum;
+              totalSummary.DisplayFormat = "Total";
+              ASPxGridView1.TotalSummary.Add(totalSummary);
             }
           }
 

@@ -54,40 +54,40 @@ namespace WebReports.Lending
           // Make the charting options visible
           ChartOptionsControl1.Visible = true;
 
-          RequestsReceivedBySystemIDRequest req = new RequestsReceivedBySystemIDRequest();
-          req.BeginDate = parametersControl.BeginDate;
-          req.EndDate = parametersControl.EndDate;
-          req.Groups = parametersControl.Groups;
-          req.Sites = parametersControl.Sites;
+          RequestsReceivedBySystemIDRequest request = new RequestsReceivedBySystemIDRequest();
+          request.BeginDate = parametersControl.BeginDate;
+          request.EndDate = parametersControl.EndDate;
+          request.Groups = parametersControl.Groups;
+          request.Sites = parametersControl.Sites;
 
           // Regenerated when the flag is absent or the session table has been lost.
-          RequestsReceivedBySystemIDReport resp = LendingReports.GenerateRequestsReceivedBySystemIDReport(req);
+          RequestsReceivedBySystemIDReport report = LendingReports.GenerateRequestsReceivedBySystemIDReport(request);
           
           // Set the chart Series types
-          resp.ArticleSeries.ChangeView(ViewType.StackedBar);
-          resp.LoanSeries.ChangeView(ViewType.StackedBar);
+          report.ArticleSeries.ChangeView(ViewType.StackedBar);
+          report.LoanSeries.ChangeView(ViewType.StackedBar);
          
 
           // Sets the chart value and argument scale types
-          resp.ArticleSeries.ValueScaleType = ScaleType.Numerical;
+          report.ArticleSeries.ValueScaleType = ScaleType.Numerical;
           // Qualitative arguments treat each system ID as a category label rather than a number or
           // date.
-          resp.ArticleSeries.ArgumentScaleType = ScaleType.Qualitative;
-          resp.LoanSeries.ValueScaleType = ScaleType.Numerical;
-          resp.LoanSeries.ArgumentScaleType = ScaleType.Qualitative;
-          resp.ArticleSeries.Label.Visible = true;
-          resp.LoanSeries.Label.Visible = true;
+          report.ArticleSeries.ArgumentScaleType = ScaleType.Qualitative;
+          report.LoanSeries.ValueScaleType = ScaleType.Numerical;
+          report.LoanSeries.ArgumentScaleType = ScaleType.Qualitative;
+          report.ArticleSeries.Label.Visible = true;
+          report.LoanSeries.Label.Visible = true;
 
 
           // assign all series to the chart
           this.WebChartControl1.Series.Clear();
-          this.WebChartControl1.Series.Add(resp.ArticleSeries);
+          this.WebChartControl1.Series.Add(report.ArticleSeries);
           // Clearing first keeps series from accumulating if the report is rebuilt.
-          this.WebChartControl1.Series.Add(resp.LoanSeries);
+          this.WebChartControl1.Series.Add(report.LoanSeries);
          
 
           // Kept in session so later postbacks rebind the grid without rerunning the query.
-          ResultsTableDS = resp.ResultsTable;
+          ResultsTableDS = report.ResultsTable;
 
           // add totals
           this.ASPxGridView1.Settings.ShowFooter = true;
@@ -100,20 +100,20 @@ namespace WebReports.Lending
             if (col.FieldName != "System ID")
             {
               // this is done differently than regular totals, because the column has no cag.
-              DevExpress.Web.ASPxGridView.ASPxSummaryItem dx = new DevExpress.Web.ASPxGridView.ASPxSummaryItem();
-              dx.FieldName = col.FieldName;
-              dx.SummaryType = DevExpress.Data.SummaryItemType.Sum;
-              dx.DisplayFormat = "n0";
-              ASPxGridView1.TotalSummary.Add(dx);
+              DevExpress.Web.ASPxGridView.ASPxSummaryItem totalSummary = new DevExpress.Web.ASPxGridView.ASPxSummaryItem();
+              totalSummary.FieldName = col.FieldName;
+              totalSummary.SummaryType = DevExpress.Data.SummaryItemType.Sum;
+              totalSummary.DisplayFormat = "n0";
+              ASPxGridView1.TotalSummary.Add(totalSummary);
             }
             else
             {
               // this is done differently than regular totals, because the column has no cag.
-              DevExpress.Web.ASPxGridView.ASPxSummaryItem dx = new DevExpress.Web.ASPxGridView.ASPxSummaryItem();
-              dx.FieldName = col.FieldName;
-              dx.SummaryType = DevExpress.Data.SummaryItemType.Sum;
-              dx.DisplayFormat = "Total";
-              ASPxGridView1.TotalSummary.Add(dx);
+              DevExpress.Web.ASPxGridView.ASPxSummaryItem totalSummary = new DevExpress.Web.ASPxGridView.ASPxSummaryItem();
+              totalSummary.FieldName = col.FieldName;
+              totalSummary.SummaryType = DevExpress.Data.SummaryItemType.Sum;
+              totalSummary.DisplayFormat = "Total";
+              ASPxGridView1.TotalSummary.Add(totalSummary);
             }
           }
 

@@ -46,20 +46,20 @@ namespace WebReports.Lending
         // If a report has not been created then ...
         if (ViewState["reportCreated"] == null || ResultsTableDS == null)
         {
-          WhoWeLendToRequest req = new WhoWeLendToRequest();
-          req.BeginDate = parametersControl.BeginDate;
-          req.EndDate = parametersControl.EndDate;
-          req.Sites = parametersControl.Sites;
-          req.Groups = parametersControl.Groups;
-          req.NumberOfRequests = parametersControl.NumberOfRequests;
+          WhoWeLendToRequest request = new WhoWeLendToRequest();
+          request.BeginDate = parametersControl.BeginDate;
+          request.EndDate = parametersControl.EndDate;
+          request.Sites = parametersControl.Sites;
+          request.Groups = parametersControl.Groups;
+          request.NumberOfRequests = parametersControl.NumberOfRequests;
           // Parsing is case-insensitive; a value that names no enum member throws here.
-          req.RequestType = (WhoWeLendToRequest.ReportRequestType)Enum.Parse(typeof(WhoWeLendToRequest.ReportRequestType), parametersControl.RequestType, true);
+          request.RequestType = (WhoWeLendToRequest.ReportRequestType)Enum.Parse(typeof(WhoWeLendToRequest.ReportRequestType), parametersControl.RequestType, true);
 
-          WhoWeLendToReport resp = LendingReports.GenerateWhoWeLendToReport(req);
+          WhoWeLendToReport report = LendingReports.GenerateWhoWeLendToReport(request);
 
 
           // Saved in session so later postbacks rebind without querying again.
-          ResultsTableDS = resp.ResultsTable;
+          ResultsTableDS = report.ResultsTable;
 
           // add totals
           this.ASPxGridView1.Settings.ShowFooter = true;
@@ -67,27 +67,27 @@ namespace WebReports.Lending
           this.ASPxGridView1.TotalSummary.Clear();
           this.ASPxGridView1.GroupSummary.Clear();
           // filled summary
-          DevExpress.Web.ASPxGridView.ASPxSummaryItem dx = new DevExpress.Web.ASPxGridView.ASPxSummaryItem();
+          DevExpress.Web.ASPxGridView.ASPxSummaryItem totalSummary = new DevExpress.Web.ASPxGridView.ASPxSummaryItem();
           // Footer total of filled requests across all rows.
-          dx.FieldName = "Requests Filled";
-          dx.SummaryType = DevExpress.Data.SummaryItemType.Sum;
-          dx.DisplayFormat = "Total: {0}";
-          ASPxGridView1.TotalSummary.Add(dx);
+          totalSummary.FieldName = "Requests Filled";
+          totalSummary.SummaryType = DevExpress.Data.SummaryItemType.Sum;
+          totalSummary.DisplayFormat = "Total: {0}";
+          ASPxGridView1.TotalSummary.Add(totalSummary);
 
           // filled group summary
-          DevExpress.Web.ASPxGridView.ASPxSummaryItem dxg = new DevExpress.Web.ASPxGridView.ASPxSummaryItem();
+          DevExpress.Web.ASPxGridView.ASPxSummaryItem groupSummary = new DevExpress.Web.ASPxGridView.ASPxSummaryItem();
           // When the grid is grouped, each group shows both the sum of filled requests and its row
           // count.
-          dxg.FieldName = "Requests Filled";
-          dxg.SummaryType = DevExpress.Data.SummaryItemType.Sum;
-          dxg.DisplayFormat = "Total: {0}";
-          ASPxGridView1.GroupSummary.Add(dxg);
+          groupSummary.FieldName = "Requests Filled";
+          groupSummary.SummaryType = DevExpress.Data.SummaryItemType.Sum;
+          groupSummary.DisplayFormat = "Total: {0}";
+          ASPxGridView1.GroupSummary.Add(groupSummary);
 
-          dxg = new DevExpress.Web.ASPxGridView.ASPxSummaryItem();
-          dxg.FieldName = "Requests Filled";
-          dxg.SummaryType = DevExpress.Data.SummaryItemType.Count;
-          dxg.DisplayFormat = "Count: {0}";
-          ASPxGridView1.GroupSummary.Add(dxg);
+          groupSummary = new DevExpress.Web.ASPxGridView.ASPxSummaryItem();
+          groupSummary.FieldName = "Requests Filled";
+          groupSummary.SummaryType = DevExpress.Data.SummaryItemType.Count;
+          groupSummary.DisplayFormat = "Count: {0}";
+          ASPxGridView1.GroupSummary.Add(groupSummary);
 
 
           ASPxGridView1.Visible = true;
