@@ -119,11 +119,10 @@ namespace WebReports
             using (MemoryStream stream = new MemoryStream())
             {
                 //Setting and expanded image size gives us better resolution when exporting the charts to our worksheet.
-                WebChartControl controlToExport = chartToExport;
                 // Enlarged before export for a sharper image; this changes the size on the
                 // caller's chart control too.
-                controlToExport.Width = 800;
-                controlToExport.Height = 500;
+                chartToExport.Width = 800;
+                chartToExport.Height = 500;
 
                 // Written as PNG into the same stream that is read back below for size and bytes,
                 // from its start.

@@ -17,14 +17,14 @@ namespace WebReports
         Response.Cache.SetNoStore();
       }
       // The page title is used as the name in these debug log lines.
-      string className = Page.Header.Title;
+      string pageTitle = Page.Header.Title;
       if (IsPostBack)
       {
-        log.Debug(String.Format("Posting Back to {0}", className));
+        log.Debug(String.Format("Posting Back to {0}", pageTitle));
       }
       else
       {
-        log.Debug(String.Format("Initial loading of {0}", className));
+        log.Debug(String.Format("Initial loading of {0}", pageTitle));
       }
     }
   }

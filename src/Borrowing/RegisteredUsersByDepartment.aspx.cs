@@ -162,7 +162,7 @@ namespace WebReports.Borrowing
 
 
         /// <summary>
-        /// Returns -1 when nothing is stored, which OnInit reads as no charts to build.
+        /// Returns -1 when nothing is stored, which AddCharts reads as no charts to build.
         /// </summary>
         private Int32 RegisteredUsersChartsListCount
         {

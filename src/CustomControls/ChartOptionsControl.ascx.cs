@@ -255,12 +255,12 @@ namespace WebReports.CustomControls
 
         protected void Pie3DSeriesDropDownExplodeDist_SelectedIndexChanged(object sender, EventArgs e)
         {
-            double doubleVar = Convert.ToDouble(this.Pie3DSeriesDropDownExplodeDist.SelectedValue);
+            double explodedDistancePercentage = Convert.ToDouble(this.Pie3DSeriesDropDownExplodeDist.SelectedValue);
             foreach (WebChartControl chart in chartsList)
             {
                 foreach (Series series in chart.Series)
                 {
-                    ((PieSeriesViewBase)series.View).ExplodedDistancePercentage = doubleVar;
+                    ((PieSeriesViewBase)series.View).ExplodedDistancePercentage = explodedDistancePercentage;
                 }
             }
         }
@@ -314,12 +314,12 @@ namespace WebReports.CustomControls
         /// </summary>
         protected void Doughnut3DExplodeDistDropDown_SelectedIndexChanged(object sender, EventArgs e)
         {
-            double doubleVar = Convert.ToDouble(this.Doughnut3DExplodeDistDropDown.SelectedValue);
+            double explodedDistancePercentage = Convert.ToDouble(this.Doughnut3DExplodeDistDropDown.SelectedValue);
             foreach (WebChartControl chart in chartsList)
             {
                 foreach (Series series in chart.Series)
                 {
-                    ((PieSeriesViewBase)series.View).ExplodedDistancePercentage = doubleVar;
+                    ((PieSeriesViewBase)series.View).ExplodedDistancePercentage = explodedDistancePercentage;
                 }
             }
         }

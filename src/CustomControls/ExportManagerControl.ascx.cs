@@ -251,17 +251,17 @@ namespace WebReports.CustomControls
         /// <param name="gridToRemove">a {@linkcode DevExpress.Web.ASPxGridView.ASPxGridView} to remove from the export list.</param>
         public void RemoveGridView(ASPxGridView gridToRemove)
         {
-            string removeChartKey = string.Empty;
+            string removeGridKey = string.Empty;
             foreach (string key in gridList.Keys)
             {
                 if (gridList[key] == gridToRemove)
                 {
-                    removeChartKey = key;
+                    removeGridKey = key;
                     break;
                 }
 
             }
-            gridList.Remove(removeChartKey);
+            gridList.Remove(removeGridKey);
             UpdateVisibleOptions(true);
         }
 

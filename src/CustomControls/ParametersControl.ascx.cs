@@ -476,7 +476,7 @@ namespace WebReports.CustomControls
             {
                 numberOfUsersLabel = value;
 
-                // If the DDL has been defined, update the contents of the DDL
+                // If the cell has been built, update its text
                 if (numberOfUsersTableCell != null)
                 {
                     numberOfUsersTableCell.Text = "<span class=\"field\"><span><b>" + numberOfUsersLabel + "</b></span></span>";
@@ -497,7 +497,7 @@ namespace WebReports.CustomControls
             {
                 numberOfUsersDefaultValue = value;
 
-                // If the DDL has been defined, update the contents of the DDL
+                // If the text box has been built, update its text
                 if (numberOfUsersTextBox != null)
                     numberOfUsersTextBox.Text = numberOfUsersDefaultValue.ToString();
             }
@@ -1418,9 +1418,9 @@ namespace WebReports.CustomControls
                                 {
                                     SqlCommand selectCommand = new SqlCommand(queryString, dbConnection);
                                     selectCommand.Parameters.AddWithValue("@NVTGC", thisSite ?? string.Empty);
-                                    SqlDataAdapter myGridAdapter =
+                                    SqlDataAdapter selectAdapter =
                                         new SqlDataAdapter {SelectCommand = selectCommand};
-                                    myGridAdapter.Fill(dtGroupList);
+                                    selectAdapter.Fill(dtGroupList);
                                 }
 
                                 cachedGroupList.Add(thisSite, dtGroupList);
@@ -1461,7 +1461,7 @@ namespace WebReports.CustomControls
                         // When there are no parent sites, all groups are loaded under this fixed
                         // key. This keeps them in the same per-session dictionary as the per-site
                         // lists without a second cache entry.
-                        const string constQueryStringValue = "NoSite";
+                        const string noSiteKey = "NoSite";
 
                         innerRow = new TableRow();
                         sitesCell = new TableCell();
@@ -1472,22 +1472,22 @@ namespace WebReports.CustomControls
                         groupsCell.CssClass = "ParameterRequestInnerTableAltRow";
 
                         dtGroupList = new DataTable();
-                        if (!cachedGroupList.ContainsKey(constQueryStringValue))
+                        if (!cachedGroupList.ContainsKey(noSiteKey))
                         {
                             queryString = "SELECT * FROM Groups";
                             using (
                                 SqlConnection dbConnection = RalbeTec.Configuration.Settings.CreateConnection())
                             {
-                                SqlDataAdapter myGridAdapter =
+                                SqlDataAdapter selectAdapter =
                                     new SqlDataAdapter {SelectCommand = new SqlCommand(queryString, dbConnection)};
-                                myGridAdapter.Fill(dtGroupList);
+                                selectAdapter.Fill(dtGroupList);
                             }
 
-                            cachedGroupList.Add(constQueryStringValue, dtGroupList);
+                            cachedGroupList.Add(noSiteKey, dtGroupList);
                         }
                         else
                         {
-                            dtGroupList = cachedGroupList[constQueryStringValue];
+                            dtGroupList = cachedGroupList[noSiteKey];
                         }
 
                         int groupNumber;
@@ -2141,7 +2141,7 @@ namespace WebReports.CustomControls
                     first = true;
                     // Entries are joined with "<br />" so that each selection shows on its own
                     // line. The exported DataTable turns this separator into " and/or ".
-                    foreach (string checkBox in this.Sites)
+                    foreach (string siteName in this.Sites)
                     {
                         if (!first)
                         {
@@ -2151,7 +2151,7 @@ namespace WebReports.CustomControls
                         {
                             first = false;
                         }
-                        sb.Append(checkBox);
+                        sb.Append(siteName);
                     }
                 }
                 cell.Text =
@@ -2168,10 +2168,10 @@ namespace WebReports.CustomControls
                 {
                     tableRow = new System.Web.UI.WebControls.TableRow();
                     innerCell = new System.Web.UI.WebControls.TableCell();
-                    TableCell innerCell2 = new System.Web.UI.WebControls.TableCell();
+                    TableCell groupsLabelCell = new System.Web.UI.WebControls.TableCell();
                     sb = new System.Text.StringBuilder();
                     {
-                        innerCell2.CssClass = "field";
+                        groupsLabelCell.CssClass = "field";
                         innerCell.CssClass = "field";
                     }
                     if (groupsAllCheckBox.Checked)
@@ -2197,11 +2197,11 @@ namespace WebReports.CustomControls
                             sb.Append(groupNumberMap[selectedGroup]);
                         }
                     }
-                    innerCell2.Text =
+                    groupsLabelCell.Text =
                         "<span class=\"field\"><span title=\"Limit transactions included based on group.\"><b>Groups</b></span></span>";
-                    innerCell2.VerticalAlign = System.Web.UI.WebControls.VerticalAlign.Top;
+                    groupsLabelCell.VerticalAlign = System.Web.UI.WebControls.VerticalAlign.Top;
                     innerCell.Text = sb.ToString();
-                    tableRow.Cells.Add(innerCell2);
+                    tableRow.Cells.Add(groupsLabelCell);
                     tableRow.Cells.Add(innerCell);
                     table.Rows.Add(tableRow);
                 }
@@ -2228,7 +2228,7 @@ namespace WebReports.CustomControls
                 else
                 {
                     first = true;
-                    foreach (string checkBox in this.UserStatuses)
+                    foreach (string userStatus in this.UserStatuses)
                     {
                         if (!first)
                         {
@@ -2238,7 +2238,7 @@ namespace WebReports.CustomControls
                         {
                             first = false;
                         }
-                        sb.Append(checkBox);
+                        sb.Append(userStatus);
                     }
                 }
                 cell.Text =
