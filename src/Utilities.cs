@@ -72,6 +72,22 @@ namespace WebReports
             }
         }
 
+        /// <summary>
+        /// Shows each turnaround grid's footer: "Total" under Step and, under Average Days, the sum
+        /// of the step averages, which is the average turnaround.
+        /// </summary>
+        public static void AddTurnaroundTotals(params ASPxGridView[] grids)
+        {
+            foreach (ASPxGridView grid in grids)
+            {
+                grid.Settings.ShowFooter = true;
+                // The grid keeps its summaries in view state: a rebuild starts them afresh.
+                grid.TotalSummary.Clear();
+                grid.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Step", SummaryType = DevExpress.Data.SummaryItemType.Sum, DisplayFormat = "Total" });
+                grid.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Average Days", SummaryType = DevExpress.Data.SummaryItemType.Sum, DisplayFormat = "n2" });
+            }
+        }
+
     }
 }
 

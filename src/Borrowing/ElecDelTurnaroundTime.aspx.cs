@@ -203,14 +203,7 @@ namespace WebReports.Borrowing
                     WebChartControlOverallManual.Series.Add(report.OverallManualSeries);
 
                     // The step averages add up to the average turnaround, shown in the footer.
-                    foreach (ASPxGridView grid in new[] { ASPxGridViewArticlesBasic, ASPxGridViewOverallManual })
-                    {
-                        grid.Settings.ShowFooter = true;
-                        // The grid keeps its summaries in view state: a rebuild starts them afresh.
-                        grid.TotalSummary.Clear();
-                        grid.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Step", SummaryType = SummaryItemType.Sum, DisplayFormat = "Total" });
-                        grid.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Average Days", SummaryType = SummaryItemType.Sum, DisplayFormat = "n2" });
-                    }
+                    Utilities.AddTurnaroundTotals(ASPxGridViewArticlesBasic, ASPxGridViewOverallManual);
                     ASPxGridViewArticlesDetailed.Visible = request.DetailedArticles;
                     ASPxGridViewOverallArticlesDetailed.Visible = request.DetailedArticles;
                     ChartOptionsControl1.Visible = true;

@@ -116,11 +116,7 @@ namespace WebReports.DocumentDelivery
                     this.WebChartControlArticles.Series.Add(report.ArticleSeries);
 
                     // The step averages add up to the average turnaround, shown in the footer.
-                    this.ASPxGridViewArticlesBasic.Settings.ShowFooter = true;
-                    // The grid keeps its summaries in view state: a rebuild starts them afresh.
-                    this.ASPxGridViewArticlesBasic.TotalSummary.Clear();
-                    this.ASPxGridViewArticlesBasic.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Step", SummaryType = SummaryItemType.Sum, DisplayFormat = "Total" });
-                    this.ASPxGridViewArticlesBasic.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Average Days", SummaryType = SummaryItemType.Sum, DisplayFormat = "n2" });
+                    Utilities.AddTurnaroundTotals(this.ASPxGridViewArticlesBasic);
                     this.ASPxGridViewArticlesDetailed.Visible = request.DetailedArticles;
                     this.ChartOptionsControl1.Visible = true;
 

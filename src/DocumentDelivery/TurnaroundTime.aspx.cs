@@ -179,14 +179,7 @@ namespace WebReports.DocumentDelivery
                     this.WebChartControlOverall.Series.Add(report.OverallSeries);
 
                     // The step averages add up to the average turnaround, shown in the footer.
-                    foreach (ASPxGridView grid in new[] { this.ASPxGridViewArticlesBasic, this.ASPxGridViewLoansBasic, this.ASPxGridViewOverallBasic })
-                    {
-                        grid.Settings.ShowFooter = true;
-                        // The grid keeps its summaries in view state: a rebuild starts them afresh.
-                        grid.TotalSummary.Clear();
-                        grid.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Step", SummaryType = SummaryItemType.Sum, DisplayFormat = "Total" });
-                        grid.TotalSummary.Add(new ASPxSummaryItem { FieldName = "Average Days", SummaryType = SummaryItemType.Sum, DisplayFormat = "n2" });
-                    }
+                    Utilities.AddTurnaroundTotals(this.ASPxGridViewArticlesBasic, this.ASPxGridViewLoansBasic, this.ASPxGridViewOverallBasic);
                     this.ASPxGridViewArticlesDetailed.Visible = request.DetailedArticles;
                     this.ASPxGridViewLoansDetailed.Visible = request.DetailedLoans;
                     this.ChartOptionsControl1.Visible = true;
